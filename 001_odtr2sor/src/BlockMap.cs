@@ -1,0 +1,11 @@
+namespace odtr2sor
+{
+    public class BlockMap
+    {
+        public string blockID { get; set; }
+        public int address { get; set; }
+        public int Size { get; set; }
+
+
+    }
+}
