@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using NPOI.SS.UserModel;
+using HorizontalAlignment = NPOI.SS.UserModel.HorizontalAlignment;
 using NPOI.XSSF.UserModel;
 using NPOI.HSSF.UserModel;
 using NorraTia.Entity;
