@@ -48,6 +48,7 @@ namespace NorraTia.Services
                             byte[] byts = new byte[2];
                             Array.Copy(buffer, mapIndex + "Map".Length + 3, byts, 0, 2);
                             m.size = BitConverter.ToUInt16(byts, 0);
+                            this.dataLenght += m.size; // loadBlockParams reads from the file's start, so the map counts too
                             listMap.Add(m);
                         }
                         int gpIndex = IndexOf(buffer, Encoding.ASCII.GetBytes("GenParams"));
