@@ -46,18 +46,6 @@ namespace NorraTia.Compass
             // constructor, or from cell 6 when editing.
             txt_distance.Text = distance;
             txt_reflection.Text = refection;
-            if (type == "2")
-            {
-                // Cell 1 must hold "event-edit", for example "Reflection Event-User Edit", or
-                // there is no tp[1]. Cells 4 to 7 must not be null.
-                string[] tp = cfg.Rows[index].Cells[1].Value.ToString().Split('-');
-                cb_events.Text = tp[0];
-                cb_edit.Text = tp[1];
-                txt_vgloss.Text = cfg.Rows[index].Cells[4].Value.ToString();
-                txt_loss.Text = cfg.Rows[index].Cells[5].Value.ToString();
-                txt_reflection.Text = cfg.Rows[index].Cells[6].Value.ToString();
-                txt_linkLoss.Text = cfg.Rows[index].Cells[7].Value.ToString();
-            }
             // languageIndex 0 selects Chinese and 1 selects English. Any other value falls outside
             // these two-element arrays.
             lb_avg_loss.Text = new string[] { "平均损耗", "AVG Loss" }[CompassTest.languageIndex];
@@ -75,6 +63,20 @@ namespace NorraTia.Compass
             if (CompassTest.languageIndex == 1) { cb_events.Items.Clear(); cb_events.Items.AddRange(new object[] { "Reflection Event", "Non-Reflection Event", "Finish Event" }); }
             btn_yes.Text = new string[] { "确定", "OK" }[CompassTest.languageIndex];
             this.Text = new string[] { "事件编辑", "Event Edit" }[CompassTest.languageIndex];
+            if (type == "2")
+            {
+                // Cell 1 must hold "event-edit", for example "Reflection Event-User Edit", or
+                // there is no tp[1]. It is split at its last '-', as "Non-Reflection Event" holds
+                // one too. Cells 4 to 7 must not be null.
+                string cell = cfg.Rows[index].Cells[1].Value.ToString();
+                string[] tp = { cell.Substring(0, cell.LastIndexOf('-')), cell.Substring(cell.LastIndexOf('-') + 1) };
+                cb_events.Text = tp[0];
+                cb_edit.Text = tp[1];
+                txt_vgloss.Text = cfg.Rows[index].Cells[4].Value.ToString();
+                txt_loss.Text = cfg.Rows[index].Cells[5].Value.ToString();
+                txt_reflection.Text = cfg.Rows[index].Cells[6].Value.ToString();
+                txt_linkLoss.Text = cfg.Rows[index].Cells[7].Value.ToString();
+            }
         }
     }
 }
