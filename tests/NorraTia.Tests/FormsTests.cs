@@ -6,8 +6,13 @@ using Xunit;
 
 namespace NorraTia.Tests
 {
-    public class FormsTests
+    public class FormsTests : System.IDisposable
     {
+        public void Dispose()
+        {
+            Ui.CloseAll();
+        }
+
         [Fact]
         public void SplashClosesItselfAfterItsIntervalAndStaysWithoutOne()
         {
@@ -48,10 +53,17 @@ namespace NorraTia.Tests
 
             // Edit loads the selected row into the dialog and writes the dialog back to that row.
             grid.CurrentCell = grid.Rows[2].Cells[0];
-            Dialog(main, "btn_edit", "1250.5", "0.20", "0.99", "1.7", form => Ui.Get<ComboBox>(form, "cb_events").Text = "Finish Event");
-            Assert.Equal(new object[] { "3", "Finish Event-User Edit", "1250.5", "", "0.20", "0.99", "-45.2", "1.7", "" }, Cells(grid, 2));
+            Dialog(main, "btn_edit", "1250.5", "0.20", "0.99", "1.7", form => Ui.Get<ComboBox>(form, "cb_events").Text = "Non-Reflection Event");
+            Assert.Equal(new object[] { "3", "Non-Reflection Event-User Edit", "1250.5", "", "0.20", "0.99", "-45.2", "1.7", "" }, Cells(grid, 2));
+            Dialog(main, "btn_edit", "1250.5", "0.20", "0.99", "1.7", form =>
+            {
+                Assert.Equal("Non-Reflection Event", Ui.Get<ComboBox>(form, "cb_events").Text);
+                Assert.Equal("User Edit", Ui.Get<ComboBox>(form, "cb_edit").Text);
+                Ui.Get<ComboBox>(form, "cb_edit").Text = "None";
+            });
+            Dialog(main, "btn_edit", "1250.5", "0.20", "0.99", "1.7", form => Assert.Equal("None", Ui.Get<ComboBox>(form, "cb_edit").Text));
+            Assert.Equal(new object[] { "3", "Non-Reflection Event-None", "1250.5", "", "0.20", "0.99", "-45.2", "1.7", "" }, Cells(grid, 2));
             Assert.Equal(3, grid.Rows.Count);
-            main.Close();
         }
 
         [Fact]
@@ -71,7 +83,6 @@ namespace NorraTia.Tests
                 return true;
             });
             Assert.Equal(new string[] { "/dev/ttyUSB0", "115200", "N", "8", "1" }, CompassTest.seriportCFG);
-            main.Close();
         }
 
         /// <summary>

@@ -26,10 +26,7 @@ namespace NorraTia.Tests
 
         public void Dispose()
         {
-            foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
-            {
-                open.Close();
-            }
+            Ui.CloseAll();
         }
 
         [Fact]

@@ -25,6 +25,17 @@ namespace NorraTia.Tests
         }
 
         /// <summary>
+        /// Closes what a test left open, so that a failed test does not leave its windows to the next.
+        /// </summary>
+        public static void CloseAll()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>
         /// Runs action while every message box it opens is answered; returns the messages shown.
         /// </summary>
         public static List<string> AnswerMessageBoxes(Action action, DialogResult answer = DialogResult.OK)
@@ -50,14 +61,25 @@ namespace NorraTia.Tests
         public static void WhileOpen(Action action, Func<Form, bool> handle)
         {
             HashSet<Form> done = new HashSet<Form>();
+            Exception failure = null;
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!done.Contains(form) && form.Visible && handle(form))
+                    try
                     {
+                        if (!done.Contains(form) && form.Visible && handle(form))
+                        {
+                            done.Add(form);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failed check closes the dialog and fails the test once action is back.
+                        failure = failure ?? ex;
                         done.Add(form);
+                        form.Close();
                     }
                 }
             };
@@ -69,6 +91,10 @@ namespace NorraTia.Tests
             finally
             {
                 timer.Dispose();
+            }
+            if (failure != null)
+            {
+                throw failure;
             }
         }
     }
