@@ -72,9 +72,16 @@ namespace NorraTia.Stubs
             {
                 byte[] buffer = new byte[4096];
                 int length;
-                while ((length = client.Receive(buffer)) > 0)
+                try
                 {
-                    client.Send(Encoding.ASCII.GetBytes(Answer(Encoding.Default.GetString(buffer, 0, length))));
+                    while ((length = client.Receive(buffer)) > 0)
+                    {
+                        client.Send(Encoding.ASCII.GetBytes(Answer(Encoding.Default.GetString(buffer, 0, length))));
+                    }
+                }
+                catch (SocketException)
+                {
+                    // A station that drops its connection ends only its own conversation.
                 }
             }
         }
