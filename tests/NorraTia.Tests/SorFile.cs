@@ -7,8 +7,9 @@ using System.Text;
 namespace NorraTia.Tests
 {
     /// <summary>
-    /// Writes a small .sor file: the Map block lists each block (name, NUL, 2-byte revision,
-    /// 4-byte size), then the blocks follow, each as its name, a NUL and its body.
+    /// Writes a .sor file: the Map block lists each block (name, NUL, 2-byte revision, 4-byte
+    /// size), then the blocks follow, each as its name, a NUL and its body. DataPts holds 40,000
+    /// points, so its size (80,020 bytes) needs all four bytes, as real traces often do.
     /// </summary>
     static class SorFile
     {
@@ -16,7 +17,7 @@ namespace NorraTia.Tests
         public static readonly byte[] SupParams = Bytes("Maker\0", "OTDR-9\0", "SN123\0", "Module\0", "MSN7\0", "SW 1.0\0", "Other\0");
         public static readonly byte[] FxdParams = Bytes(Int(1700000000), "mt", Short(15500), Int(0), Short(1), Short(100), Int(50000), Int(8000), Int(146800), Short(0), Int(100), Int(100000), Short(0), Short(0), Int(0));
         public static readonly byte[] KeyEvents = Bytes(Short(3), Event(1, 0, "1F9999LS"), Event(2, 5000, "0F9999LS"), Event(3, 7000, "1E9999LS"), Int(30000), Int(0), Int(7000), Int(2000), Int(0), Int(0), Short(0));
-        public static readonly byte[] DataPts = Bytes(Int(8), Short(1), Int(8), Short(1000), Enumerable.Range(0, 8).Select(i => Short(1000 + 250 * i)).ToArray());
+        public static readonly byte[] DataPts = Bytes(Int(40000), Short(1), Int(40000), Short(1000), Enumerable.Range(0, 40000).Select(i => Short(1000 + i % 30000)).ToArray());
         public static readonly byte[] Cksum = Short(0x1234);
 
         public static readonly Dictionary<string, byte[]> Blocks = new Dictionary<string, byte[]>

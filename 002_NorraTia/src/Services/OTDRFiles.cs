@@ -45,9 +45,9 @@ namespace NorraTia.Services
                             map m = new map();
                             m.address = mapIndex;
                             m.blockID = "Map";
-                            byte[] byts = new byte[2];
-                            Array.Copy(buffer, mapIndex + "Map".Length + 3, byts, 0, 2);
-                            m.size = BitConverter.ToUInt16(byts, 0);
+                            byte[] byts = new byte[4];
+                            Array.Copy(buffer, mapIndex + "Map".Length + 3, byts, 0, 4);
+                            m.size = BitConverter.ToInt32(byts, 0);
                             this.dataLenght += m.size; // loadBlockParams reads from the file's start, so the map counts too
                             listMap.Add(m);
                         }
@@ -58,9 +58,9 @@ namespace NorraTia.Services
                             map m = new map();
                             m.address = gpIndex;
                             m.blockID = "GenParams";
-                            byte[] byts = new byte[2];
-                            Array.Copy(buffer, gpIndex + "GenParams".Length + 3, byts, 0, 2);
-                            m.size = BitConverter.ToUInt16(byts, 0);
+                            byte[] byts = new byte[4];
+                            Array.Copy(buffer, gpIndex + "GenParams".Length + 3, byts, 0, 4);
+                            m.size = BitConverter.ToInt32(byts, 0);
                             this.dataLenght += m.size; //原始数据长度
                             listMap.Add(m);
                         }
@@ -72,9 +72,9 @@ namespace NorraTia.Services
                             map m = new map();
                             m.address = spIndex;
                             m.blockID = "SupParams";
-                            byte[] byts = new byte[2];
-                            Array.Copy(buffer, spIndex + "SupParams".Length + 3, byts, 0, 2);
-                            m.size = BitConverter.ToUInt16(byts, 0);
+                            byte[] byts = new byte[4];
+                            Array.Copy(buffer, spIndex + "SupParams".Length + 3, byts, 0, 4);
+                            m.size = BitConverter.ToInt32(byts, 0);
                             this.dataLenght += m.size;  //原始数据长度
                             listMap.Add(m);
                         }
@@ -86,9 +86,9 @@ namespace NorraTia.Services
                             map m = new map();
                             m.address = fpIndex;
                             m.blockID = "FxdParams";
-                            byte[] byts = new byte[2];
-                            Array.Copy(buffer, fpIndex + "FxdParams".Length + 3, byts, 0, 2);
-                            m.size = BitConverter.ToUInt16(byts, 0);
+                            byte[] byts = new byte[4];
+                            Array.Copy(buffer, fpIndex + "FxdParams".Length + 3, byts, 0, 4);
+                            m.size = BitConverter.ToInt32(byts, 0);
                             this.dataLenght += m.size;  //原始数据长度
                             listMap.Add(m);
                         }
@@ -100,9 +100,9 @@ namespace NorraTia.Services
                             map m = new map();
                             m.address = keIndex;
                             m.blockID = "KeyEvents";
-                            byte[] byts = new byte[2];
-                            Array.Copy(buffer, keIndex + "KeyEvents".Length + 3, byts, 0, 2);
-                            m.size = BitConverter.ToUInt16(byts, 0);
+                            byte[] byts = new byte[4];
+                            Array.Copy(buffer, keIndex + "KeyEvents".Length + 3, byts, 0, 4);
+                            m.size = BitConverter.ToInt32(byts, 0);
                             this.dataLenght += m.size;  //原始数据长度
                             listMap.Add(m);
                         }
@@ -115,9 +115,9 @@ namespace NorraTia.Services
                             map m = new map();
                             m.address = lpIndex;
                             m.blockID = "LnkParams";
-                            byte[] byts = new byte[2];
-                            Array.Copy(buffer, lpIndex + "LnkParams".Length + 3, byts, 0, 2);
-                            m.size = BitConverter.ToUInt16(byts, 0);
+                            byte[] byts = new byte[4];
+                            Array.Copy(buffer, lpIndex + "LnkParams".Length + 3, byts, 0, 4);
+                            m.size = BitConverter.ToInt32(byts, 0);
                             this.dataLenght += m.size; //原始数据长度
                             listMap.Add(m);
                         }
@@ -129,9 +129,9 @@ namespace NorraTia.Services
                             map m = new map();
                             m.address = dpIndex;
                             m.blockID = "DataPts";
-                            byte[] byts = new byte[2];
-                            Array.Copy(buffer, dpIndex + "DataPts".Length + 3, byts, 0, 2);
-                            m.size = BitConverter.ToUInt16(byts, 0);
+                            byte[] byts = new byte[4];
+                            Array.Copy(buffer, dpIndex + "DataPts".Length + 3, byts, 0, 4);
+                            m.size = BitConverter.ToInt32(byts, 0);
                             this.dataLenght += m.size; //原始数据长度
                             listMap.Add(m);
                         }
@@ -143,9 +143,9 @@ namespace NorraTia.Services
                             map m = new map();
                             m.address = ckIndex;
                             m.blockID = "Cksum";
-                            byte[] byts = new byte[2];
-                            Array.Copy(buffer, ckIndex + "Cksum".Length + 3, byts, 0, 2);
-                            m.size = BitConverter.ToUInt16(byts, 0);
+                            byte[] byts = new byte[4];
+                            Array.Copy(buffer, ckIndex + "Cksum".Length + 3, byts, 0, 4);
+                            m.size = BitConverter.ToInt32(byts, 0);
                             this.dataLenght += m.size; //原始数据长度
                             listMap.Add(m);
                         }
