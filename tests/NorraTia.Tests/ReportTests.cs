@@ -139,7 +139,19 @@ namespace NorraTia.Tests
         {
             ExcelComManager manager = new ExcelComManager();
             Assert.Equal("模版文件名为空", Assert.Throws<Exception>(() => manager.createExcelAndSend("", null)).Message);
-            Assert.Equal("没有找到模版文件夹路径", Assert.Throws<Exception>(() => manager.createExcelAndSend("report", null)).Message);
+
+            // With report.xls in the template folder, the call gets past both folder checks and
+            // copies the template into the temp folder before it stops where Excel is missing.
+            Directory.CreateDirectory("templates");
+            Directory.CreateDirectory("temp");
+            byte[] template = Guid.NewGuid().ToByteArray();
+            File.WriteAllBytes(Path.Combine("templates", "report.xls"), template);
+            string[] before = Directory.GetFiles("temp", "*.xls");
+            Assert.ThrowsAny<Exception>(() => manager.createExcelAndSend("report", null));
+            string copy = Assert.Single(Directory.GetFiles("temp", "*.xls").Except(before));
+            Assert.Matches(@"^\d+\.xls$", Path.GetFileName(copy));
+            Assert.Equal(template, File.ReadAllBytes(copy));
+            File.Delete(copy);
         }
 
         private static object Call(Type report, string method, params object[] args)

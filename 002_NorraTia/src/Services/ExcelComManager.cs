@@ -187,7 +187,7 @@ namespace NorraTia.Services
             {
                 throw new Exception("模版文件名为空");
             }
-            string retValue = "";
+            string retValue = System.Configuration.ConfigurationManager.AppSettings["ExcelTemplatePath"];
             if (String.IsNullOrEmpty(retValue))
             {
                 throw new Exception("没有找到模版文件夹路径");
@@ -201,7 +201,7 @@ namespace NorraTia.Services
         [MethodImpl(MethodImplOptions.Synchronized)]
         private string getTempFileName()
         {
-            string retValue = "";
+            string retValue = System.Configuration.ConfigurationManager.AppSettings["ExcelTempPath"];
 
             // The name is the UTC file time in 100-nanosecond ticks plus ".xls", e.g.
             // 132537600000000000.xls.
