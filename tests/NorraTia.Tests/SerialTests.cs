@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Data;
 using System.IO.Ports;
 using System.Linq;
@@ -59,8 +58,6 @@ namespace NorraTia.Tests
         [Fact]
         public void ScannedCodesAreLookedUpInTheProductTable()
         {
-            // The program's own setting, from NorraTia.exe.config.
-            MySqlHelper.ConnectionString = ConfigurationManager.OpenExeConfiguration(typeof(MySqlHelper).Assembly.Location).AppSettings.Settings["MySqlConnection"].Value;
             MySqlHelper.ExecuteDataTable("DELETE FROM tb_product; INSERT INTO tb_product (product69, productname) VALUES ('6901234567892', 'Cable'), ('6909876543210', 'Patch'), ('6900000000000', 'Box');");
             // The query SerialPorts builds from a scan of two codes.
             DataTable found = MySqlHelper.ExecuteDataTable("select * from tb_product where product69 in (6901234567892, 6909876543210);");
