@@ -33,9 +33,10 @@ namespace odtr2sor
         try
         {
             listMap = new List<BlockMap>();
+            dataLenght = 0;
             otdrBinFileName = filePath;
             byte[] data = new byte[1024];
-            using (binRead = new BinaryReader(new FileStream(otdrBinFileName, FileMode.Open)))
+            using (binRead = new BinaryReader(new FileStream(otdrBinFileName, FileMode.Open, FileAccess.Read)))
             {
                 binRead.Read(data, 0, data.Length);
 
@@ -54,7 +55,7 @@ namespace odtr2sor
 
                         Array.Copy(data, mapAddress + "Map".Length + 3, mapSizeByte, 0, 2);
                         maps.Size = BitConverter.ToUInt16(mapSizeByte, 0);
-
+                        dataLenght += maps.Size; // loadBlockParams reads from the file's start, so the map counts too
                         listMap.Add(maps);
                     }
 
@@ -189,21 +190,21 @@ namespace odtr2sor
             byte[] data = loadBlockParams(path, "DataPts");
             int datapts_dataLength = 0;        // 数据点起始点
             datapts_dataLength = "DataPts".Length + 1;
-            return data.Skip(datapts_dataLength).Take(data.Length - datapts_dataLength).ToArray();
+            return data?.Skip(datapts_dataLength).Take(data.Length - datapts_dataLength).ToArray();
         }
         else if (blockID.Equals("FxdParams"))
         {
             byte[] data = loadBlockParams(path, "FxdParams");
             int fxd_dataLength = 0;				//DataStart
             fxd_dataLength = "FxdParams".Length + 1;
-            return data.Skip(fxd_dataLength).Take(data.Length - fxd_dataLength).ToArray();
+            return data?.Skip(fxd_dataLength).Take(data.Length - fxd_dataLength).ToArray();
         }
         else if (blockID.Equals("KeyEvents"))
         {
             byte[] data = loadBlockParams(path, "KeyEvents");
             int keyeventdataLength = 0;         // 获取关键事件块的起始地址
             keyeventdataLength = "KeyEvents".Length + 1;
-            return data.Skip(keyeventdataLength).Take(data.Length - keyeventdataLength).ToArray();
+            return data?.Skip(keyeventdataLength).Take(data.Length - keyeventdataLength).ToArray();
         }
         else if (blockID.Equals("SupParams"))
         {
@@ -211,14 +212,14 @@ namespace odtr2sor
             byte[] data = loadBlockParams(path, "SupParams");
             int supdataLength = 0;
             supdataLength = "SupParams".Length + 1;
-            return data.Skip(supdataLength).Take(data.Length - supdataLength).ToArray();
+            return data?.Skip(supdataLength).Take(data.Length - supdataLength).ToArray();
         }
         else if (blockID.Equals("GenParams"))
         {
             byte[] data = loadBlockParams(path, "GenParams");
             int gendataLength = 0;
             gendataLength = "GenParams".Length + 1;
-            return data.Skip(gendataLength).Take(data.Length - gendataLength).ToArray();
+            return data?.Skip(gendataLength).Take(data.Length - gendataLength).ToArray();
         }
 
         return null;
@@ -252,7 +253,7 @@ namespace odtr2sor
                 }
             }
 
-            using (binRead = new BinaryReader(new FileStream(path, FileMode.Open)))
+            using (binRead = new BinaryReader(new FileStream(path, FileMode.Open, FileAccess.Read)))
             {
                 byte[] data = new byte[dataLenght];
                 binRead.Read(data, 0, dataLenght);
@@ -294,7 +295,7 @@ namespace odtr2sor
         {
             return -1;
         }
-        for (int i = 0; i < srcBytes.Length - searchBytes.Length; i++)
+        for (int i = 0; i < srcBytes.Length - searchBytes.Length + 1; i++)
         {
             if (srcBytes[i] == searchBytes[0])
             {
@@ -356,7 +357,7 @@ namespace odtr2sor
                 points[i] = data[i];
                 if (index > 0)
                 {
-                    for (int j = index; j == 0; j--)
+                    for (int j = index; j > 0; j--)
                     {
                         points[i - j] = maxData - ((maxData + data[i - j]) / 40 * j);
                     }
@@ -369,7 +370,7 @@ namespace odtr2sor
             {
                 if (index++ < 100)
                 {
-                    points[i] = (maxData - ((maxData + data[i]) / 40 * (1 / index)));
+                    points[i] = (maxData - ((maxData + data[i]) / 40 * (1d / index)));
                 }
                 else
                 {
@@ -393,9 +394,9 @@ namespace odtr2sor
             return null;
         }
         int datapts_noEventPts = params_data[3] << 24 | params_data[2] << 16 | params_data[1] << 8 | params_data[0];    //非反射点数
-        int datapts_noEventPts_advancedParam = 0;                               //预留参数数量
-        datapts_noEventPts_advancedParam = params_data[4];
-        int datapts_beEventPts = params_data[8] << 24 | params_data[7] << 16 | params_data[6] << 8 | params_data[5];    //数据点块字节数
+        int datapts_noEventPts_advancedParam = 0;                               //比例因子
+        datapts_noEventPts_advancedParam = params_data[11] << 8 | params_data[10];
+        int datapts_beEventPts = (params_data[9] << 24 | params_data[8] << 16 | params_data[7] << 8 | params_data[6]) * 2;    //数据点块字节数
         byte[] params_data_beEventPts = params_data.Skip(12).Take(datapts_beEventPts).ToArray();
         double ps = double.Parse(((float)(DS * 2.99792458) / (GI / 100000d) / 1000000).ToString());
         List<double> pointList = new List<double>();
@@ -559,7 +560,7 @@ namespace odtr2sor
             }
             keyEventPower_advancedParamList.Add(inEventAdvancedParam);
 
-            double insertionLoss = BitConverter.ToInt16(new byte[2] { (byte)eventParam1[i, 0], (byte)eventParam1[i, 1] }, 0) * 0.001f;
+            double insertionLoss = BitConverter.ToInt16(new byte[2] { (byte)beListenerintDataStart[i, 0], (byte)beListenerintDataStart[i, 1] }, 0) * 0.001f;
             double reflectance = BitConverter.ToInt32(new byte[4] { (byte)eventParam1[i, 0], (byte)eventParam1[i, 1], (byte)eventParam1[i, 2], (byte)eventParam1[i, 3] }, 0) * 0.001f;
             spliceLossList.Add(insertionLoss);
             eventLossList.Add(reflectance);
@@ -593,6 +594,10 @@ namespace odtr2sor
     private string[] SupParams(string path)
     {
         byte[] supParams_data = loadDataParams(path, "SupParams");
+        if (supParams_data == null)
+        {
+            return null;
+        }
         var s = Encoding.Default.GetString(supParams_data);
         return s.Split((char)0);
     }

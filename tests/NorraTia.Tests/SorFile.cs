@@ -26,16 +26,20 @@ namespace NorraTia.Tests
             { "KeyEvents", KeyEvents }, { "DataPts", DataPts }, { "Cksum", Cksum },
         };
 
-        public static string Write(string path)
+        /// <summary>
+        /// Writes the named blocks, or all of them when none is named.
+        /// </summary>
+        public static string Write(string path, params string[] names)
         {
+            List<KeyValuePair<string, byte[]>> blocks = Blocks.Where(b => names.Length == 0 || names.Contains(b.Key)).ToList();
             List<byte> entries = new List<byte>();
-            foreach (KeyValuePair<string, byte[]> block in Blocks)
+            foreach (KeyValuePair<string, byte[]> block in blocks)
             {
                 entries.AddRange(Bytes(block.Key + "\0", Short(200), Int(BlockSize(block.Key))));
             }
             int mapSize = 4 + 2 + 4 + 2 + entries.Count;
-            List<byte> file = new List<byte>(Bytes("Map\0", Short(200), Int(mapSize), Short(Blocks.Count + 1), entries.ToArray()));
-            foreach (KeyValuePair<string, byte[]> block in Blocks)
+            List<byte> file = new List<byte>(Bytes("Map\0", Short(200), Int(mapSize), Short(blocks.Count + 1), entries.ToArray()));
+            foreach (KeyValuePair<string, byte[]> block in blocks)
             {
                 file.AddRange(Bytes(block.Key + "\0", block.Value));
             }

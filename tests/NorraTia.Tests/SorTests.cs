@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using NorraTia.Compass;
 using NorraTia.Entity;
@@ -38,6 +39,7 @@ namespace NorraTia.Tests
             var reader = new NorraTia.Services.OTDRFiles();
             Assert.Null(reader.mapRead(path + ".missing"));
             Assert.Null(reader.loadBlockParams(path + ".missing", "KeyEvents"));
+            Assert.Null(reader.loadDataParams(path + ".missing", "KeyEvents"));
         }
 
         [Fact]
@@ -52,6 +54,22 @@ namespace NorraTia.Tests
             Assert.Null(data.keyEvent);
             Assert.Equal(new[] { "Maker", "OTDR-9", "SN123", "Module", "MSN7", "SW 1.0", "Other", "" }, data.supP);
             Assert.Equal(SorFile.GenParams, data.genP);
+        }
+
+        [Fact]
+        public void WithoutItsKeyTheReaderReadsShortAndSharedTracesAndGivesNullsForAMissingOne()
+        {
+            odtr2sor.OTDRFiles reader = new odtr2sor.OTDRFiles("no key");
+            // The map's own size counts in what is read, or a short trace's last block is cut.
+            string shortTrace = SorFile.Write(TestDb.TempFile(".sor"), "GenParams", "SupParams");
+            Assert.Equal(new[] { "Maker", "OTDR-9", "SN123", "Module", "MSN7", "SW 1.0", "Other", "" }, reader.dataSet(shortTrace, true, 1).supP);
+            // A trace that another reader holds open is read as well.
+            using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                Assert.Equal(SorFile.GenParams, reader.dataSet(path, true, 1).genP);
+            }
+            odtr2sor.odtrDataSet missing = reader.dataSet(path + ".missing", true, 1);
+            Assert.Equal(new object[] { null, null }, new object[] { missing.supP, missing.genP });
         }
     }
 }

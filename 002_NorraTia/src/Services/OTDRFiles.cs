@@ -27,12 +27,13 @@ namespace NorraTia.Services
             try
             {
                 listMap = new List<map>();
+                this.dataLenght = 0;
 
                 otdrBinFileName = filePath;
 
                 byte[] buffer = new byte[256];
 
-                using (binRead = new BinaryReader(new FileStream(otdrBinFileName, FileMode.Open)))
+                using (binRead = new BinaryReader(new FileStream(otdrBinFileName, FileMode.Open, FileAccess.Read)))
                 {
                     binRead.Read(buffer, 0, buffer.Length);
 
@@ -173,7 +174,7 @@ namespace NorraTia.Services
 
                 int skip = "DataPts\0".Length;
 
-                return byts.Skip(skip).Take(byts.Length - skip).ToArray();
+                return byts?.Skip(skip).Take(byts.Length - skip).ToArray();
             }
 
             if (blockID.Equals("FxdParams"))
@@ -182,7 +183,7 @@ namespace NorraTia.Services
 
                 int skip = "FxdParams\0".Length;
 
-                return byts.Skip(skip).Take(byts.Length - skip).ToArray();
+                return byts?.Skip(skip).Take(byts.Length - skip).ToArray();
             }
 
             if (blockID.Equals("KeyEvents"))
@@ -191,7 +192,7 @@ namespace NorraTia.Services
 
                 int skip = "KeyEvents\0".Length;
 
-                return byts.Skip(skip).Take(byts.Length - skip).ToArray();
+                return byts?.Skip(skip).Take(byts.Length - skip).ToArray();
             }
 
             if (blockID.Equals("SupParams"))
@@ -200,7 +201,7 @@ namespace NorraTia.Services
 
                 int skip = "SupParams\0".Length;
 
-                return byts.Skip(skip).Take(byts.Length - skip).ToArray();
+                return byts?.Skip(skip).Take(byts.Length - skip).ToArray();
             }
             if (blockID.Equals("GenParams"))
             {
@@ -208,7 +209,7 @@ namespace NorraTia.Services
 
                 int skip = "GenParams\0".Length;
 
-                return byts.Skip(skip).Take(byts.Length - skip).ToArray();
+                return byts?.Skip(skip).Take(byts.Length - skip).ToArray();
             }
 
 
@@ -245,7 +246,7 @@ namespace NorraTia.Services
                     }
                 }
 
-                using (binRead = new BinaryReader(new FileStream(path, FileMode.Open)))
+                using (binRead = new BinaryReader(new FileStream(path, FileMode.Open, FileAccess.Read)))
                 {
                     byte[] byts = new byte[this.dataLenght];
 
