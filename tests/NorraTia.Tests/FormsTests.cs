@@ -27,6 +27,23 @@ namespace NorraTia.Tests
                 guard.Dispose();
                 Assert.Equal(interval < 0, forced);
             }
+
+            // The splash closes itself, and only itself, after the user has moved to another window
+            // (a tool window like the splash, which the window manager lets take the focus).
+            Form other = new Form { FormBorderStyle = FormBorderStyle.FixedToolWindow };
+            About behind = new About(600);
+            behind.Shown += (s, e) => other.Show();
+            bool stopped = false;
+            Timer user = new Timer { Interval = 200 }, stop = new Timer { Interval = 3000 };
+            user.Tick += (s, e) => { user.Stop(); other.Activate(); };
+            stop.Tick += (s, e) => { stop.Stop(); stopped = true; behind.Close(); };
+            user.Start();
+            stop.Start();
+            Application.Run(behind);
+            user.Dispose();
+            stop.Dispose();
+            Assert.Equal(new[] { false, false }, new[] { stopped, other.IsDisposed });
+            other.Close();
         }
 
         [Fact]

@@ -21,9 +21,9 @@ namespace NorraTia.Compass
         public About(int interval)
         {
             InitializeComponent();
-            // A negative interval leaves the timer off, so the window stays open until closed
+            // An interval below 1 leaves the timer off, so the window stays open until closed
             // another way.
-            if (interval > -1)
+            if (interval > 0)
             {
                 // Initializes the Control.
                 timer1.Enabled = true;
@@ -44,14 +44,11 @@ namespace NorraTia.Compass
                 timer1.Enabled = false;
                 timer1.Tick -= new EventHandler(timer1_Tick);
                 timer1.Dispose();
-                if (Form.ActiveForm != null)
-                {
-                    Form.ActiveForm.Close();
-                }
+                this.Close();
             }
             catch
             {
-                Form.ActiveForm.Close();
+                this.Close();
             }
         }
 
