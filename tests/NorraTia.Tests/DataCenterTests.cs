@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using NorraTia.Services;
 using NorraTia.Stubs;
@@ -82,10 +81,9 @@ namespace NorraTia.Tests
             TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
             closed.Start();
             int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+            // A connect that succeeded once makes the next failed one retry once, then throw.
+            SocketConnection.ConnectServer("localhost", port).Close();
             closed.Stop();
-            // Once any connect in the process has succeeded, ConnectServer retries for ever instead
-            // of throwing; this test is about the first connect of a process.
-            typeof(SocketConnection).GetField("tryCount", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             Exception e = Assert.Throws<Exception>(() => SocketConnection.ConnectServer("localhost", port));
             Assert.Equal("Socket连接localhost:" + port + "失败！", e.Message);
         }

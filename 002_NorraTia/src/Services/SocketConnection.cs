@@ -13,15 +13,15 @@ namespace NorraTia.Services
     {
         private static readonly ILog Log = LogManager.GetLogger(typeof(SocketConnection));
         /// <summary>
-        /// Shared by all callers in the process. After any connect has succeeded, a later failed
-        /// attempt calls ConnectServer again instead of throwing. Before the first success, a
-        /// failure throws at once.
+        /// Shared by all callers in the process. After a connect has succeeded, the next failed
+        /// attempt calls ConnectServer once more before throwing, and that retry clears the flag
+        /// until a connect succeeds again. Before the first success, a failure throws at once.
         /// </summary>
         private static bool tryCount = false;
 
         public static Socket ConnectServer(string ip, int port)
         {
-            Socket socket;
+            Socket socket = null;
             try
             {
                 // IPv4 only. Connect(string, int) also accepts a host name and resolves it.
@@ -31,8 +31,13 @@ namespace NorraTia.Services
             }
             catch
             {
+                if (socket != null)
+                {
+                    socket.Close();
+                }
                 if (tryCount)
                 {
+                    tryCount = false;
                     return ConnectServer(ip, port);
                 }
                 throw new Exception(string.Format("Socket连接{0}:{1}失败！", ip, port));
