@@ -29,22 +29,27 @@ namespace NorraTia.Tests
         public void TablesGoIntoWorkbooksAndBack(Type report)
         {
             DataTable config = Table(new[] { "channel", "wave" }, new[] { "1", "1550" }, new[] { "2", "1310" });
-            string template = Save(new XSSFWorkbook(), book => book.CreateSheet("Sheet1"));
+            // The template's row 16 exists but holds no cells; it comes back as a row of empty values.
+            string template = Save(new XSSFWorkbook(), book => book.CreateSheet("Sheet1").CreateRow(15));
             string written = TestDb.TempFile(".xlsx");
             Call(report, "WriteConfigToExcel", config, template, written);
-            Assert.Equal(14, Call(report, "GetRow", written));
-            DataTable back = (DataTable)Call(report, "Template2DataTable", written, Table(new[] { "a", "b" }));
-            Assert.Equal(new[] { "1|1550", "2|1310" }, Rows(back));
+            Assert.Equal(15, Call(report, "GetRow", written));
+            DataTable back = null;
+            Assert.Empty(Ui.AnswerMessageBoxes(() => back = (DataTable)Call(report, "Template2DataTable", written, Table(new[] { "a", "b" }))));
+            Assert.Equal(new[] { "1|1550", "2|1310", "|" }, Rows(back));
 
             string sheet = Save(new XSSFWorkbook(), book =>
             {
                 ISheet s = book.CreateSheet("Sheet1");
                 Fill(s.CreateRow(0), "channel", "wave");
                 Fill(s.CreateRow(1), "3", "1490");
+                s.CreateRow(2);
+                Fill(s.CreateRow(3), "4", "1625");
             });
-            DataTable read = (DataTable)Call(report, "Excel2DataTable", sheet, config);
+            DataTable read = null;
+            Assert.Empty(Ui.AnswerMessageBoxes(() => read = (DataTable)Call(report, "Excel2DataTable", sheet, config)));
             Assert.Equal(new[] { "channel", "wave" }, read.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
-            Assert.Equal(new[] { "3|1490" }, Rows(read));
+            Assert.Equal(new[] { "3|1490", "|", "4|1625" }, Rows(read));
 
             string log = TestDb.TempFile(".xlsx");
             Call(report, "DataTabletoExcel", Table(new[] { "通道", "ID" }, new[] { "1", "A" }), log);
@@ -53,6 +58,13 @@ namespace NorraTia.Tests
             Assert.Equal(new[] { "通道|ID", "1|A", "2|B" }, Enumerable.Range(0, 3).Select(i => logged.GetRow(i).Cells[0] + "|" + logged.GetRow(i).Cells[1]));
             // Widths count code page 936 bytes plus 3, in 1/256 of a character: "通道" is 4 bytes.
             Assert.Equal(new[] { 7 * 256.0, 5 * 256.0 }, new[] { logged.GetColumnWidth(0), logged.GetColumnWidth(1) });
+
+            // An empty file where the log should be is no workbook: the append fails and lets go of
+            // the file, so that it can be written again.
+            string damaged = TestDb.TempFile(".xlsx");
+            File.WriteAllBytes(damaged, new byte[0]);
+            Assert.ThrowsAny<Exception>(() => Call(report, "DataTabletoExcel", Table(new[] { "通道", "ID" }, new[] { "3", "C" }), damaged));
+            File.WriteAllBytes(damaged, new byte[0]);
         }
 
         [Fact]

@@ -26,7 +26,11 @@ namespace NorraTia.Services
 
             try
             {
-                IWorkbook book = new XSSFWorkbook(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+                IWorkbook book;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                {
+                    book = new XSSFWorkbook(fs);
+                }
 
                 ISheet wsheet = book.GetSheetAt(0);
 
@@ -46,8 +50,9 @@ namespace NorraTia.Services
                             DataRow dr = dt.NewRow();
                             // Cells at or past row 13's cell count are ignored. dt needs at least
                             // that many columns, or the whole read fails. Cells left of a row's
-                            // first cell stay DBNull.
-                            for (int q = row.FirstCellNum; q < cellPlace; q++)
+                            // first cell stay DBNull, and a row without cells (FirstCellNum -1)
+                            // gives a row of DBNull.
+                            for (int q = Math.Max(0, (int)row.FirstCellNum); q < cellPlace; q++)
                             {
                                 if (row.GetCell(q) != null)
                                     dr[q] = row.GetCell(q).ToString();
@@ -75,9 +80,14 @@ namespace NorraTia.Services
         {
             // Returns the zero-based index of the last row, not a count: a sheet using rows 1 to 5
             // gives 4.
-            IWorkbook book = new XSSFWorkbook(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+            IWorkbook book;
+            using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+            {
+                book = new XSSFWorkbook(fs);
+            }
             ISheet wsheet = book.GetSheetAt(0);           
              int j = wsheet.LastRowNum;
+            book.Close();
             return j;
         }
 
@@ -101,7 +111,11 @@ namespace NorraTia.Services
 
             try
             {
-                IWorkbook book = new XSSFWorkbook(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+                IWorkbook book;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                {
+                    book = new XSSFWorkbook(fs);
+                }
 
                 ISheet wsheet = book.GetSheetAt(0);
 
@@ -116,7 +130,7 @@ namespace NorraTia.Services
                         if (row != null)
                         {
                             DataRow dr = dt.NewRow();
-                            for (int q = row.FirstCellNum; q < cellPlace; q++)
+                            for (int q = Math.Max(0, (int)row.FirstCellNum); q < cellPlace; q++)
                             {
                                 if (row.GetCell(q) != null)
                                     dr[q] = row.GetCell(q).ToString();
@@ -563,8 +577,10 @@ namespace NorraTia.Services
             else
             {
                 //如果表格存在则在最后一行添加数据
-                fs = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
-                book = new XSSFWorkbook(fs);
+                using (fs = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
+                {
+                    book = new XSSFWorkbook(fs);
+                }
                 sheet = book.GetSheetAt(0);
                 int lastRow = sheet.LastRowNum;
                 // The fresh workbook is written over strFileName, so the old rows are dropped and

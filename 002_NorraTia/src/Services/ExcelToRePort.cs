@@ -30,7 +30,11 @@ namespace NorraTia.Services
             }
             try
             {
-                IWorkbook wk = new XSSFWorkbook(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+                IWorkbook wk;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                {
+                    wk = new XSSFWorkbook(fs);
+                }
                 ISheet sheet = wk.GetSheetAt(0);
                 if (sheet != null)
                 {
@@ -48,8 +52,9 @@ namespace NorraTia.Services
                         {
                             DataRow dataRow = dt.NewRow();
                             // Cell j goes into dt column j by position, so dt needs at least
-                            // columnNum columns. Cells at or past columnNum are dropped.
-                            for (int j = sheetRow.FirstCellNum; j < columnNum; j++)
+                            // columnNum columns. Cells at or past columnNum are dropped. A row
+                            // without cells (FirstCellNum -1) gives a row of DBNull.
+                            for (int j = Math.Max(0, (int)sheetRow.FirstCellNum); j < columnNum; j++)
                             {
                                 if (sheetRow.GetCell(j) != null)
                                     dataRow[j] = sheetRow.GetCell(j).ToString();
@@ -73,9 +78,15 @@ namespace NorraTia.Services
         //获取行数
         public static int GetRow(string fileName)
         {
-            IWorkbook wk = new XSSFWorkbook(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+            IWorkbook wk;
+            using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+            {
+                wk = new XSSFWorkbook(fs);
+            }
             ISheet sheet = wk.GetSheetAt(0);
-            return sheet.LastRowNum;
+            int lastRow = sheet.LastRowNum;
+            wk.Close();
+            return lastRow;
         }
         
         //读取Excel数据，这里只读取一个sheet的数据
@@ -94,7 +105,11 @@ namespace NorraTia.Services
             }
             try
             {
-                IWorkbook wk = new XSSFWorkbook(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+                IWorkbook wk;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                {
+                    wk = new XSSFWorkbook(fs);
+                }
                 ISheet sheet = wk.GetSheetAt(0);
                 if (sheet != null)
                 {
@@ -108,7 +123,7 @@ namespace NorraTia.Services
                         if (sheetRow != null)
                         {
                             DataRow dataRow = table.NewRow();
-                            for (int j = sheetRow.FirstCellNum; j < cellCount; j++)
+                            for (int j = Math.Max(0, (int)sheetRow.FirstCellNum); j < cellCount; j++)
                             {
                                 if (sheetRow.GetCell(j) != null)
                                     dataRow[j] = sheetRow.GetCell(j).ToString();
@@ -627,8 +642,11 @@ namespace NorraTia.Services
             }
             else
             {
-                FileStream fileStream = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
-                IWorkbook workbook = new XSSFWorkbook(fileStream);
+                IWorkbook workbook;
+                using (FileStream fileStream = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
+                {
+                    workbook = new XSSFWorkbook(fileStream);
+                }
                 ISheet sheet1 = workbook.GetSheetAt(0);
                 // LastRowNum is the index of the last row, so new rows start at the next index. If
                 // the last index is 57, the first new row goes at 58.

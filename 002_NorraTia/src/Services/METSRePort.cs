@@ -31,7 +31,11 @@ namespace NorraTia.Services
             }
             try
             {
-                IWorkbook workbook = new XSSFWorkbook(new FileStream(fileName, FileMode.Open,FileAccess.Read));
+                IWorkbook workbook;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                {
+                    workbook = new XSSFWorkbook(fs);
+                }
                 ISheet sheet = workbook.GetSheetAt(0);
                 if (sheet != null)
                 {
@@ -49,7 +53,7 @@ namespace NorraTia.Services
                         // rows than the sheet span.
                         if (row == null) continue;
                         DataRow dataRow = dt.NewRow();
-                        for (int j = row.FirstCellNum; j < cols; ++j)
+                        for (int j = Math.Max(0, (int)row.FirstCellNum); j < cols; ++j)
                         {
                             if (row.GetCell(j) != null)
                                 dataRow[j] = row.GetCell(j).ToString();
@@ -74,9 +78,15 @@ namespace NorraTia.Services
         /// <returns></returns>
         public static int GetRow(string fileName)
         {
-            IWorkbook workbook = new XSSFWorkbook(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+            IWorkbook workbook;
+            using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+            {
+                workbook = new XSSFWorkbook(fs);
+            }
             ISheet sheet = workbook.GetSheetAt(0);
-            return sheet.LastRowNum;
+            int lastRow = sheet.LastRowNum;
+            workbook.Close();
+            return lastRow;
         }
 
 
@@ -99,7 +109,11 @@ namespace NorraTia.Services
             }
             try
             {
-                IWorkbook workbook = new XSSFWorkbook(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+                IWorkbook workbook;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                {
+                    workbook = new XSSFWorkbook(fs);
+                }
                 ISheet sheet = workbook.GetSheetAt(0);
                 if(sheet != null)
                 {
@@ -114,7 +128,7 @@ namespace NorraTia.Services
                         IRow row = sheet.GetRow(i);
                         if (row == null) continue;
                         DataRow dataRow = dt.NewRow();
-                        for(int j = row.FirstCellNum;j < cols; j++)
+                        for(int j = Math.Max(0, (int)row.FirstCellNum);j < cols; j++)
                         {
                             if (row.GetCell(j) != null)
                                 dataRow[j] = row.GetCell(j).ToString();
@@ -576,8 +590,10 @@ namespace NorraTia.Services
             }
             else
             {
-                fs = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
-                wk = new XSSFWorkbook(fs);
+                using (fs = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
+                {
+                    wk = new XSSFWorkbook(fs);
+                }
                 sheet = wk.GetSheetAt(0);
                 int lastRow = sheet.LastRowNum;
                 // Past 10000 rows the old log is dropped. A fresh workbook with only the header
