@@ -46,6 +46,15 @@ namespace NorraTia.Tests
                 }
                 Assert.Equal(new[] { "/dev/ttyNorraTia0" }, device.FindPorts());
                 Assert.Equal(new[] { "【错误提示】 串口初始化失败！" }, Ui.AnswerMessageBoxes(() => Assert.False(device.InitPort())));
+
+                // A port that cannot be opened is passed over for the next one; only the last
+                // one's failure is shown.
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(SerialComm))
+                {
+                    key.SetValue(@"\Device\Serial1", "/dev/ttyNorraTia1");
+                }
+                Assert.Equal(new[] { "【错误提示】 串口初始化失败！" }, Ui.AnswerMessageBoxes(() => Assert.False(device.InitPort())));
+                Assert.Equal(device.FindPorts().Last(), device.portScan.PortName);
             }
             finally
             {
@@ -53,6 +62,15 @@ namespace NorraTia.Tests
             }
             // A frame for a closed port is dropped without a word.
             Assert.Empty(Ui.AnswerMessageBoxes(() => device.SerialPortWrite(new SerialPort(), new byte[] { 0x3C }, 1)));
+        }
+
+        [Fact]
+        public void AnEarlierPowerReadingIsNotTakenForANewOne()
+        {
+            // A reading arrived for an earlier request; no device answers this one.
+            SerialTxRx device = new SerialTxRx { OPM = true };
+            byte[] reading = null;
+            Assert.False(device.waveLengthAndChannelSettingRL(1310, 1, ref reading));
         }
 
         [Fact]

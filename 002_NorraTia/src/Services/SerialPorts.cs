@@ -22,6 +22,7 @@ namespace NorraTia.Services
                     serialport.BaudRate = baud;//设置波特率(9600，115200)
                     serialport.Parity = Parity.None;//定义奇偶校验
                     serialport.StopBits = StopBits.One;//定义停止位               
+                    serialport.DataReceived -= new SerialDataReceivedEventHandler(Serialport_DataReceived);
                     serialport.DataReceived += new SerialDataReceivedEventHandler(Serialport_DataReceived);//订阅数据接收事件
                     serialport.Open();//打开串口
                     return true;

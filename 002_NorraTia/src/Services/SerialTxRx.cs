@@ -75,7 +75,8 @@ namespace NorraTia.Services
         {
             try {
                 // Tries ports in registry order and keeps the first one that answers within 200
-                // ms. An empty list returns false without opening a port.
+                // ms. A port that cannot be opened is passed over, unless it is the last. An empty
+                // list returns false without opening a port.
                 String[] result = FindPorts().ToArray();
                 for (int i = 0; i < result.Length; i++)
                 {
@@ -90,7 +91,15 @@ namespace NorraTia.Services
                     portScan.Parity = Parity.None;//无奇偶校验位
                     portScan.StopBits = StopBits.One;//一个停止位
                     portScan.PortName = result[i];//串行通信端口名
-                    portScan.Open();
+                    try
+                    {
+                        portScan.Open();
+                    }
+                    catch (Exception) when (i < result.Length - 1)
+                    {
+                        continue;
+                    }
+                    portScan.DataReceived -= new System.IO.Ports.SerialDataReceivedEventHandler(portScan_DataReceived);
                     portScan.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(portScan_DataReceived);
                     if (portScan.IsOpen)
                     {
@@ -232,6 +241,7 @@ namespace NorraTia.Services
                     byte[] senddata = new Byte[9];
                     senddata[0] = (Byte)lightSwitch;
                     senddata[1] = 0x08;
+                    ligthSW = false;
                     txcnt = Protocol_wr(pdata, senddata, 0x01E6, 2);
                     SerialPortWrite(portScan, pdata, txcnt);
                     Thread.Sleep(50);
@@ -256,6 +266,8 @@ namespace NorraTia.Services
         {
             waveLength = waveLen;
             swOPM = channel;
+            // A reading counts only if it arrives after this request.
+            OPM = false;
             byte[] senddata = new Byte[9];
             senddata[0] = (Byte)(waveLen);
             senddata[1] = 0x18;
