@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using NorraTia.Entity;
 using NorraTia.Services;
@@ -63,7 +64,19 @@ namespace NorraTia.Tests
             box.Text = "Guest";
             Assert.Equal(2, box.SelectedIndex);
             Assert.Equal(new[] { "Guest" }, raised);
+            // A new size still reaches the control's SizeChanged subscribers.
+            int resized = 0;
+            box.SizeChanged += (s, e) => resized++;
+            box.Size = new System.Drawing.Size(200, 40);
+            Assert.Equal(1, resized);
             form.Close();
+        }
+
+        [Fact]
+        public void HidCapabilitiesHaveTheNativeSize()
+        {
+            // Five USHORTs, Reserved[17] and ten USHORT counts: 64 bytes, as HidP_GetCaps fills them.
+            Assert.Equal(64, Marshal.SizeOf(typeof(HIDP_CAPS)));
         }
     }
 }

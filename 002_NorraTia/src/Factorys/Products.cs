@@ -214,7 +214,7 @@ namespace NorraTia.Factorys
 
         private void txt_productID_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Control || e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.ControlKey || e.KeyCode == Keys.Return)
             {
                 Search();
             }
@@ -324,7 +324,7 @@ namespace NorraTia.Factorys
 
         private void txt_productName_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Control || e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.ControlKey || e.KeyCode == Keys.Return)
             {
                 // An exact match on the name as typed. The grid is cleared and refilled only when
                 // at least one row matches.

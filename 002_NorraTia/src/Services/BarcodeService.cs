@@ -72,7 +72,7 @@ namespace NorraTia.Services
 
 		public short FeatureReportByteLength;
 
-		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = 17)]
 		public short[] Reserved;
 
 		public short NumberLinkCollectionNodes;

@@ -50,7 +50,7 @@ namespace NorraTia.Services
             //将相应数据输入Excel文件中
             writeExcelContent(dataObject);
             //发送文件
-            sendExcelFile(tempFilePath, "cc.xls");
+            sendExcelFile(tempFilePath, "cc");
             //删除临时文件
             deleteTempFile(tempFilePath);
         }

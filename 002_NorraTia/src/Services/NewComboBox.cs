@@ -50,7 +50,12 @@ namespace NorraTia.Services
         public ComboBox.ObjectCollection Items
         {
             get { return combobox.Items; }
-            set { combobox.Items.Add(value); ; }
+            set
+            {
+                object[] items = new object[value.Count];
+                value.CopyTo(items, 0);
+                combobox.Items.AddRange(items);
+            }
         }
 
 
@@ -126,6 +131,7 @@ namespace NorraTia.Services
 
         protected override void OnSizeChanged(EventArgs e)
         {
+            base.OnSizeChanged(e);
 
             combobox.Font = new Font("宋体", ClientRectangle.Height / 2);
             combobox.Width = ClientRectangle.Width - 10;
@@ -141,18 +147,23 @@ namespace NorraTia.Services
 
             SolidBrush bgbrush = new SolidBrush(this.BackColor);
             gp.FillRectangle(bgbrush, ClientRectangle);
+            bgbrush.Dispose();
 
             //绘制圆角
             Rectangle Cornerrectangle = new Rectangle(ClientRectangle.X,ClientRectangle.Y, ClientRectangle.Width - 2, ClientRectangle.Height - 2);
             System.Drawing.Drawing2D.GraphicsPath boderPath = RoundedRectangle(Cornerrectangle, cornerRadius, 0);
-            Brush gBrush = new LinearGradientBrush(Cornerrectangle, gradientTop, gradientBottom, LinearGradientMode.Horizontal);
+            Brush gBrush = new LinearGradientBrush(Cornerrectangle, gradientTop, gradientBottom, LinearGradientMode.Vertical);
             gp.FillPath(gBrush, boderPath);
+            gBrush.Dispose();
+            boderPath.Dispose();
 
             //绘制边框
             Cornerrectangle = new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 2);
             boderPath = RoundedRectangle(Cornerrectangle, cornerRadius, 2);
-            gBrush = new LinearGradientBrush(Cornerrectangle, gradientTop, gradientBottom, LinearGradientMode.Horizontal);
-            gp.FillPath(gBrush, boderPath);
+            Pen borderPen = new Pen(borderColor, borderThickness);
+            gp.DrawPath(borderPen, boderPath);
+            borderPen.Dispose();
+            boderPath.Dispose();
         }
 
         public int CornerRadius

@@ -59,7 +59,7 @@ namespace NorraTia.Services
             int num = socket.Receive(buffer);
             if (num > 0)
             {
-                string jsonresult = Encoding.ASCII.GetString(buffer, 0, num);
+                string jsonresult = Encoding.Default.GetString(buffer, 0, num);
                 if (jsonresult != "null")
                 {
                     RMTSocketResult res = JsonConvert.DeserializeObject<RMTSocketResult>(jsonresult);

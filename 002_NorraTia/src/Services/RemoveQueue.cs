@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -11,7 +12,7 @@ namespace NorraTia.Services
 
         public RemoveQueue<T> RemoveAt(int index)
         {
-            RemoveQueue<T> rqueue = new RemoveQueue<T>(this.Count - 1);
+            RemoveQueue<T> rqueue = new RemoveQueue<T>(Math.Max(this.Count - 1, 0));
             for (int i = 0; i < this.Count; i++)
             {
                 if (i != index)
