@@ -105,6 +105,7 @@ namespace NorraTia.Services
                     {
                         //查询设备
                         byte[] data1 = {0x3C, 0x64, 0x05, 0x01, 0x40, 0x1A, 0x3E, 0x00, 0x00, 0x00, 0x00, 0x00};
+                        foundDevice = false;
                         portScan.Write(data1, 0, data1.Length);
                         // foundDevice is set by the receive handler on another thread, so this
                         // wait is the whole reply timeout. On success the port stays open.
