@@ -12,7 +12,7 @@ namespace odtr2sor
     private BinaryWriter binWrite;       
     private BinaryReader binRead;
     private List<BlockMap> listMap;
-    private int dataLenght;
+    private int dataLength;
     private string otdrBinFileName = Environment.CurrentDirectory + @"\otdr.sor";
     private int DS;
     private int GI;
@@ -33,136 +33,124 @@ namespace odtr2sor
         try
         {
             listMap = new List<BlockMap>();
-            dataLenght = 0;
+            dataLength = 0;
             otdrBinFileName = filePath;
             byte[] data = new byte[1024];
             using (binRead = new BinaryReader(new FileStream(otdrBinFileName, FileMode.Open, FileAccess.Read)))
             {
                 binRead.Read(data, 0, data.Length);
 
-                int x = IndexOf(data, Encoding.ASCII.GetBytes("Map"));
+                int mapIndex = IndexOf(data, Encoding.ASCII.GetBytes("Map"));
 
-                if (x != -1)
+                if (mapIndex != -1)
                 {
+                    BlockMap mapBlock = new BlockMap();
+                    mapBlock.address = mapIndex;
+                    mapBlock.blockID = "Map";
+                    byte[] mapSizeBytes = new byte[2];
 
-                    if (x != -1)
+                    Array.Copy(data, mapIndex + "Map".Length + 3, mapSizeBytes, 0, 2);
+                    mapBlock.Size = BitConverter.ToUInt16(mapSizeBytes, 0);
+                    dataLength += mapBlock.Size; // loadBlockParams reads from the file's start, so the map counts too
+                    listMap.Add(mapBlock);
+
+
+                    int genIndex = IndexOf(data, Encoding.ASCII.GetBytes("GenParams"));
+                    if (genIndex != -1)
                     {
                         BlockMap maps = new BlockMap();
-                        int mapAddress = x;
-                        maps.address = mapAddress;
-                        maps.blockID = "Map";
-                        byte[] mapSizeByte = new byte[2];
-
-                        Array.Copy(data, mapAddress + "Map".Length + 3, mapSizeByte, 0, 2);
-                        maps.Size = BitConverter.ToUInt16(mapSizeByte, 0);
-                        dataLenght += maps.Size; // loadBlockParams reads from the file's start, so the map counts too
-                        listMap.Add(maps);
-                    }
-
-
-                    int a = IndexOf(data, Encoding.ASCII.GetBytes("GenParams"));
-                    if (a != -1)
-                    {
-                        BlockMap maps = new BlockMap();
-                        int mapAddress = a;
-                        maps.address = mapAddress;
+                        maps.address = genIndex;
                         maps.blockID = "GenParams";
                         byte[] mapSizeByte = new byte[2];
 
-                        Array.Copy(data, mapAddress + "GenParams".Length + 3, mapSizeByte, 0, 2);
+                        Array.Copy(data, genIndex + "GenParams".Length + 3, mapSizeByte, 0, 2);
                         maps.Size = BitConverter.ToUInt16(mapSizeByte, 0);
-                        dataLenght += maps.Size;
+                        dataLength += maps.Size;
                         listMap.Add(maps);
                     }
 
-                    int b = IndexOf(data, Encoding.ASCII.GetBytes("SupParams"));
-                    if (b != -1)
+                    int supIndex = IndexOf(data, Encoding.ASCII.GetBytes("SupParams"));
+                    if (supIndex != -1)
                     {
                         BlockMap maps = new BlockMap();
-                        int mapAddress = b;
-                        maps.address = mapAddress;
+                        maps.address = supIndex;
                         maps.blockID = "SupParams";
                         byte[] mapSizeByte = new byte[2];
 
-                        Array.Copy(data, mapAddress + "SupParams".Length + 3, mapSizeByte, 0, 2);
+                        Array.Copy(data, supIndex + "SupParams".Length + 3, mapSizeByte, 0, 2);
                         maps.Size = BitConverter.ToUInt16(mapSizeByte, 0);
-                        dataLenght += maps.Size;
+                        dataLength += maps.Size;
                         listMap.Add(maps);
                     }
 
-                    int c = IndexOf(data, Encoding.ASCII.GetBytes("FxdParams"));
-                    if (c != -1)
+                    int fxdIndex = IndexOf(data, Encoding.ASCII.GetBytes("FxdParams"));
+                    if (fxdIndex != -1)
                     {
                         BlockMap maps = new BlockMap();
-                        int mapAddress = c;
-                        maps.address = mapAddress;
+                        maps.address = fxdIndex;
                         maps.blockID = "FxdParams";
                         byte[] mapSizeByte = new byte[2];
 
-                        Array.Copy(data, mapAddress + "FxdParams".Length + 3, mapSizeByte, 0, 2);
+                        Array.Copy(data, fxdIndex + "FxdParams".Length + 3, mapSizeByte, 0, 2);
                         maps.Size = BitConverter.ToUInt16(mapSizeByte, 0);
-                        dataLenght += maps.Size;
+                        dataLength += maps.Size;
                         listMap.Add(maps);
                     }
 
 
-                    int d = IndexOf(data, Encoding.ASCII.GetBytes("KeyEvents"));
-                    if (d != -1)
+                    int keyIndex = IndexOf(data, Encoding.ASCII.GetBytes("KeyEvents"));
+                    if (keyIndex != -1)
                     {
                         BlockMap maps = new BlockMap();
-                        int mapAddress = d;
-                        maps.address = mapAddress;
+                        maps.address = keyIndex;
                         maps.blockID = "KeyEvents";
                         byte[] mapSizeByte = new byte[2];
 
-                        Array.Copy(data, mapAddress + "KeyEvents".Length + 3, mapSizeByte, 0, 2);
+                        Array.Copy(data, keyIndex + "KeyEvents".Length + 3, mapSizeByte, 0, 2);
                         maps.Size = BitConverter.ToUInt16(mapSizeByte, 0);
-                        dataLenght += maps.Size;
+                        dataLength += maps.Size;
                         listMap.Add(maps);
                     }
 
-                    int e = IndexOf(data, Encoding.ASCII.GetBytes("LnkParams"));
-                    if (e != -1)
+                    int lnkIndex = IndexOf(data, Encoding.ASCII.GetBytes("LnkParams"));
+                    if (lnkIndex != -1)
                     {
                         BlockMap maps = new BlockMap();
-                        int mapAddress = e;
-                        maps.address = mapAddress;
+                        maps.address = lnkIndex;
                         maps.blockID = "LnkParams";
                         byte[] mapSizeByte = new byte[2];
 
-                        Array.Copy(data, mapAddress + "LnkParams".Length + 3, mapSizeByte, 0, 2);
+                        Array.Copy(data, lnkIndex + "LnkParams".Length + 3, mapSizeByte, 0, 2);
                         maps.Size = BitConverter.ToUInt16(mapSizeByte, 0);
-                        dataLenght += maps.Size;
+                        dataLength += maps.Size;
                         listMap.Add(maps);
                     }
 
-                    int f = IndexOf(data, Encoding.ASCII.GetBytes("DataPts"));
-                    if (f != -1)
+                    int dataIndex = IndexOf(data, Encoding.ASCII.GetBytes("DataPts"));
+                    if (dataIndex != -1)
                     {
                         BlockMap maps = new BlockMap();
-                        int mapAddress = f;
-                        maps.address = mapAddress;
+                        maps.address = dataIndex;
                         maps.blockID = "DataPts";
                         byte[] mapSizeByte = new byte[4];
 
-                        Array.Copy(data, mapAddress + "DataPts".Length + 3, mapSizeByte, 0, 4);
+                        Array.Copy(data, dataIndex + "DataPts".Length + 3, mapSizeByte, 0, 4);
                         maps.Size = BitConverter.ToInt32(mapSizeByte, 0);
-                        dataLenght += maps.Size;
+                        dataLength += maps.Size;
                         listMap.Add(maps);
                     }
 
-                    int g = IndexOf(data, Encoding.ASCII.GetBytes("Cksum"));
-                    if (g != -1)
+                    int cksumIndex = IndexOf(data, Encoding.ASCII.GetBytes("Cksum"));
+                    if (cksumIndex != -1)
                     {
                         BlockMap maps = new BlockMap();
-                        int mapAddress = g;
-                        maps.address = mapAddress;
+                        maps.address = cksumIndex;
                         maps.blockID = "Cksum";
                         byte[] mapSizeByte = new byte[2];
 
-                        Array.Copy(data, mapAddress + "Cksum".Length + 3, mapSizeByte, 0, 2);
+                        Array.Copy(data, cksumIndex + "Cksum".Length + 3, mapSizeByte, 0, 2);
                         maps.Size = BitConverter.ToUInt16(mapSizeByte, 0);
-                        dataLenght += maps.Size;
+                        dataLength += maps.Size;
                         listMap.Add(maps);
                     }
 
@@ -188,38 +176,33 @@ namespace odtr2sor
         if (blockID.Equals("DataPts"))
         {
             byte[] data = loadBlockParams(path, "DataPts");
-            int datapts_dataLength = 0;        // 数据点起始点
-            datapts_dataLength = "DataPts".Length + 1;
-            return data?.Skip(datapts_dataLength).Take(data.Length - datapts_dataLength).ToArray();
+            int dataStart = "DataPts".Length + 1;        // 数据点起始点
+            return data?.Skip(dataStart).Take(data.Length - dataStart).ToArray();
         }
         else if (blockID.Equals("FxdParams"))
         {
             byte[] data = loadBlockParams(path, "FxdParams");
-            int fxd_dataLength = 0;				//DataStart
-            fxd_dataLength = "FxdParams".Length + 1;
-            return data?.Skip(fxd_dataLength).Take(data.Length - fxd_dataLength).ToArray();
+            int dataStart = "FxdParams".Length + 1;				//DataStart
+            return data?.Skip(dataStart).Take(data.Length - dataStart).ToArray();
         }
         else if (blockID.Equals("KeyEvents"))
         {
             byte[] data = loadBlockParams(path, "KeyEvents");
-            int keyeventdataLength = 0;         // 获取关键事件块的起始地址
-            keyeventdataLength = "KeyEvents".Length + 1;
-            return data?.Skip(keyeventdataLength).Take(data.Length - keyeventdataLength).ToArray();
+            int dataStart = "KeyEvents".Length + 1;         // 获取关键事件块的起始地址
+            return data?.Skip(dataStart).Take(data.Length - dataStart).ToArray();
         }
         else if (blockID.Equals("SupParams"))
         {
 
             byte[] data = loadBlockParams(path, "SupParams");
-            int supdataLength = 0;
-            supdataLength = "SupParams".Length + 1;
-            return data?.Skip(supdataLength).Take(data.Length - supdataLength).ToArray();
+            int dataStart = "SupParams".Length + 1;
+            return data?.Skip(dataStart).Take(data.Length - dataStart).ToArray();
         }
         else if (blockID.Equals("GenParams"))
         {
             byte[] data = loadBlockParams(path, "GenParams");
-            int gendataLength = 0;
-            gendataLength = "GenParams".Length + 1;
-            return data?.Skip(gendataLength).Take(data.Length - gendataLength).ToArray();
+            int dataStart = "GenParams".Length + 1;
+            return data?.Skip(dataStart).Take(data.Length - dataStart).ToArray();
         }
 
         return null;
@@ -255,9 +238,9 @@ namespace odtr2sor
 
             using (binRead = new BinaryReader(new FileStream(path, FileMode.Open, FileAccess.Read)))
             {
-                byte[] data = new byte[dataLenght];
-                binRead.Read(data, 0, dataLenght);
-                byte[] dat = data.Skip(mapSize).Take(dataLenght - mapSize).ToArray();
+                byte[] data = new byte[dataLength];
+                binRead.Read(data, 0, dataLength);
+                byte[] dat = data.Skip(mapSize).Take(dataLength - mapSize).ToArray();
                 int i = IndexOf(dat, Encoding.ASCII.GetBytes(blockID));
                 byte[] dats = dat.Skip(i).Take(dataSize).ToArray();
                 binRead.Close();
@@ -341,7 +324,7 @@ namespace odtr2sor
         return (double.Parse(((float)(DS * 2.99792458) / (GI / 100000d) / 1000000).ToString()));
     }
 
-    private List<double> fliters(double[] data)
+    private List<double> filters(double[] data)
     {
         if (!control)
         {
@@ -382,7 +365,7 @@ namespace odtr2sor
         return points.ToList<double>();
     }
     //DataPts
-    private DataPts DataPts(string path,bool fliter)
+    private DataPts DataPts(string path,bool filter)
     {
         if (!control)
         {
@@ -393,34 +376,33 @@ namespace odtr2sor
         {
             return null;
         }
-        int datapts_noEventPts = params_data[3] << 24 | params_data[2] << 16 | params_data[1] << 8 | params_data[0];    //非反射点数
-        int datapts_noEventPts_advancedParam = 0;                               //比例因子
-        datapts_noEventPts_advancedParam = params_data[11] << 8 | params_data[10];
-        int datapts_beEventPts = (params_data[9] << 24 | params_data[8] << 16 | params_data[7] << 8 | params_data[6]) * 2;    //数据点块字节数
-        byte[] params_data_beEventPts = params_data.Skip(12).Take(datapts_beEventPts).ToArray();
-        double ps = double.Parse(((float)(DS * 2.99792458) / (GI / 100000d) / 1000000).ToString());
+        int totalDataPoints = params_data[3] << 24 | params_data[2] << 16 | params_data[1] << 8 | params_data[0];    //数据点总数
+        int scaleFactor = params_data[11] << 8 | params_data[10];                               //比例因子
+        int dataByteLength = (params_data[9] << 24 | params_data[8] << 16 | params_data[7] << 8 | params_data[6]) * 2;    //数据点块字节数
+        byte[] sampleBytes = params_data.Skip(12).Take(dataByteLength).ToArray();
+        double pointSpacing = double.Parse(((float)(DS * 2.99792458) / (GI / 100000d) / 1000000).ToString());
         List<double> pointList = new List<double>();
-        List<double> pointList1 = new List<double>();
-        for (int i = 0; i < params_data_beEventPts.Length; i++)
+        List<double> samples = new List<double>();
+        for (int i = 0; i < sampleBytes.Length; i++)
         {
             if (i % 2 == 0)
             {
                 try
                 {
-                    pointList1.Add((double)( - BitConverter.ToInt16(params_data_beEventPts, i) / 1000f));
+                    samples.Add(-BitConverter.ToInt16(sampleBytes, i) / 1000f);
                 }
                 catch { continue; }
             }
         }
-        if (fliter)
+        if (filter)
         {
-            pointList.AddRange(fliters(pointList1.ToArray()));
+            pointList.AddRange(filters(samples.ToArray()));
         }
         else
         {
-            pointList.AddRange(pointList1);
+            pointList.AddRange(samples);
         }
-        return new DataPts {TotalDataPoints= datapts_noEventPts, ScaleFactor= datapts_noEventPts_advancedParam, DataByteLength= datapts_beEventPts, points= pointList, PointSpacing= ps };
+        return new DataPts {TotalDataPoints= totalDataPoints, ScaleFactor= scaleFactor, DataByteLength= dataByteLength, points= pointList, PointSpacing= pointSpacing };
     }
     //FxdParams
     private FxdParams FxdParams(string path)
@@ -435,12 +417,9 @@ namespace odtr2sor
             return null;
         }
         int dtd = params_data[3] << 24 | params_data[2] << 16 | params_data[1] << 8 | params_data[0];
-        int aw = 0;
-        aw = params_data[6 + 1] << 8 | params_data[6 + 0];
-        int tpw = 0;
-        tpw = params_data[16 + 1] << 8 | params_data[16 + 0];
-        int pwu = 0;
-        pwu = params_data[18 + 1] << 8 | params_data[18 + 0];
+        int aw = params_data[6 + 1] << 8 | params_data[6 + 0];
+        int tpw = params_data[16 + 1] << 8 | params_data[16 + 0];
+        int pwu = params_data[18 + 1] << 8 | params_data[18 + 0];
         DS = params_data[23] << 24 | params_data[22] << 16 | params_data[21] << 8 | params_data[20];
         GI = params_data[31] << 24 | params_data[30] << 16 | params_data[29] << 8 | params_data[28];
         return new FxdParams { DateTimeStamp=dtd, AcquisitionWavelength= aw, TestPulseWidth= tpw, PulseWidthUnits= pwu, GroupIndex= GI };
@@ -483,90 +462,89 @@ namespace odtr2sor
         }
 
         int[] eventPts = new int[numberEvent];
-        int[] Ainsertionloss = new int[numberEvent];
-        int[,] beListenerintDataStart = new int[numberEvent, 2];
-        int[,] eventParam1 = new int[numberEvent, 4];
-        string[] major_reMinor = new string[numberEvent];
-        string[] major_or_end = new string[numberEvent];
-        int[,] advancedParam1 = new int[numberEvent, 5];
+        int[] attenuationCoefficients = new int[numberEvent];
+        int[,] spliceLossBytes = new int[numberEvent, 2];
+        int[,] reflectanceBytes = new int[numberEvent, 4];
+        string[] eventCodes = new string[numberEvent];
+        string[] lossTechniques = new string[numberEvent];
+        int[,] markerLocations = new int[numberEvent, 5];
         List<double> position_distance = new List<double>();                //相对距离
         List<double> point_distance = new List<double>();                   //点距
         List<double> accVal = new List<double>();
         List<double> cumuLoss = new List<double>();                         //累计损耗
-        List<double> eventLossList = new List<double>();                    //后向反射
+        List<double> reflectanceList = new List<double>();                    //后向反射
         List<double> spliceLossList = new List<double>();                   //拼接损耗
-        List<string> keyEventPower_typeList = new List<string>();
-        List<string> keyEventPower_advancedParamList = new List<string>();
+        List<string> eventTypeList = new List<string>();
+        List<string> eventModeList = new List<string>();
         for (int i = 0; i < numberEvent; i++)
         {
             int keyEvent_dataStart = i * spaceLen;
             int event_dataPos = params_data[keyEvent_dataStart + 7] << 24 | params_data[keyEvent_dataStart + 6] << 16 | params_data[keyEvent_dataStart + 5] << 8 | params_data[keyEvent_dataStart + 4];
             eventPts[i] = event_dataPos;
-            int event_dataPos1 = 0;
-            event_dataPos1 = params_data[keyEvent_dataStart + 9] << 8 | params_data[keyEvent_dataStart + 8];
-            Ainsertionloss[i] = event_dataPos1;
-            beListenerintDataStart[i, 0] = params_data[keyEvent_dataStart + 10];
-            beListenerintDataStart[i, 1] = params_data[keyEvent_dataStart + 11];
-            eventParam1[i, 0] = params_data[keyEvent_dataStart + 12];
-            eventParam1[i, 1] = params_data[keyEvent_dataStart + 13];
-            eventParam1[i, 2] = params_data[keyEvent_dataStart + 14];
-            eventParam1[i, 3] = params_data[keyEvent_dataStart + 15];
-            major_reMinor[i] = string.Format("{0}{1}{2}{3}{4}{5}", Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 16] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 17] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 18] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 19] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 20] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 21] }));
-            major_or_end[i] = string.Format("{0}{1}", Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 22] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 23] }));
-            advancedParam1[i, 0] = params_data[keyEvent_dataStart + 27] << 24 | params_data[keyEvent_dataStart + 26] << 16 | params_data[keyEvent_dataStart + 25] << 8 | params_data[keyEvent_dataStart + 24];
-            advancedParam1[i, 1] = params_data[keyEvent_dataStart + 31] << 24 | params_data[keyEvent_dataStart + 30] << 16 | params_data[keyEvent_dataStart + 29] << 8 | params_data[keyEvent_dataStart + 28];
-            advancedParam1[i, 2] = params_data[keyEvent_dataStart + 35] << 24 | params_data[keyEvent_dataStart + 34] << 16 | params_data[keyEvent_dataStart + 33] << 8 | params_data[keyEvent_dataStart + 32];
-            advancedParam1[i, 3] = params_data[keyEvent_dataStart + 39] << 24 | params_data[keyEvent_dataStart + 38] << 16 | params_data[keyEvent_dataStart + 37] << 8 | params_data[keyEvent_dataStart + 36];
-            advancedParam1[i, 4] = params_data[keyEvent_dataStart + 43] << 24 | params_data[keyEvent_dataStart + 42] << 16 | params_data[keyEvent_dataStart + 41] << 8 | params_data[keyEvent_dataStart + 40];
+            int attenuation = params_data[keyEvent_dataStart + 9] << 8 | params_data[keyEvent_dataStart + 8];
+            attenuationCoefficients[i] = attenuation;
+            spliceLossBytes[i, 0] = params_data[keyEvent_dataStart + 10];
+            spliceLossBytes[i, 1] = params_data[keyEvent_dataStart + 11];
+            reflectanceBytes[i, 0] = params_data[keyEvent_dataStart + 12];
+            reflectanceBytes[i, 1] = params_data[keyEvent_dataStart + 13];
+            reflectanceBytes[i, 2] = params_data[keyEvent_dataStart + 14];
+            reflectanceBytes[i, 3] = params_data[keyEvent_dataStart + 15];
+            eventCodes[i] = string.Format("{0}{1}{2}{3}{4}{5}", Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 16] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 17] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 18] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 19] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 20] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 21] }));
+            lossTechniques[i] = string.Format("{0}{1}", Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 22] }), Encoding.ASCII.GetString(new byte[1] { params_data[keyEvent_dataStart + 23] }));
+            markerLocations[i, 0] = params_data[keyEvent_dataStart + 27] << 24 | params_data[keyEvent_dataStart + 26] << 16 | params_data[keyEvent_dataStart + 25] << 8 | params_data[keyEvent_dataStart + 24];
+            markerLocations[i, 1] = params_data[keyEvent_dataStart + 31] << 24 | params_data[keyEvent_dataStart + 30] << 16 | params_data[keyEvent_dataStart + 29] << 8 | params_data[keyEvent_dataStart + 28];
+            markerLocations[i, 2] = params_data[keyEvent_dataStart + 35] << 24 | params_data[keyEvent_dataStart + 34] << 16 | params_data[keyEvent_dataStart + 33] << 8 | params_data[keyEvent_dataStart + 32];
+            markerLocations[i, 3] = params_data[keyEvent_dataStart + 39] << 24 | params_data[keyEvent_dataStart + 38] << 16 | params_data[keyEvent_dataStart + 37] << 8 | params_data[keyEvent_dataStart + 36];
+            markerLocations[i, 4] = params_data[keyEvent_dataStart + 43] << 24 | params_data[keyEvent_dataStart + 42] << 16 | params_data[keyEvent_dataStart + 41] << 8 | params_data[keyEvent_dataStart + 40];
            
-            string inEventType = "";
-            string inEventAdvancedParam = "";
+            string eventType = "";
+            string eventMode = "";
 
-            switch (major_reMinor[i].Substring(0, 1))
+            switch (eventCodes[i].Substring(0, 1))
             {
                 case "0":
-                    inEventType = new string[2] { "非反射事件", "Non-Reflective Event" }[languageIndex];
+                    eventType = new string[2] { "非反射事件", "Non-Reflective Event" }[languageIndex];
                     break;
                 case "1":
-                    inEventType = new string[2] { "反射事件", "Reflective Event" }[languageIndex];
+                    eventType = new string[2] { "反射事件", "Reflective Event" }[languageIndex];
                     break;
                 case "2":
-                    inEventType = new string[2] { "弯折/剪切反射事件", "Saturated/Clipped Reflect-Event" }[languageIndex];
+                    eventType = new string[2] { "弯折/剪切反射事件", "Saturated/Clipped Reflect-Event" }[languageIndex];
                     break;
             }
-            keyEventPower_typeList.Add(inEventType);
-            switch (major_reMinor[i].Substring(1, 1))
+            eventTypeList.Add(eventType);
+            switch (eventCodes[i].Substring(1, 1))
             {
                 case "A":
-                    inEventAdvancedParam = new string[2] { "用户添加", "User Added" }[languageIndex];
+                    eventMode = new string[2] { "用户添加", "User Added" }[languageIndex];
                     break;
                 case "M":
-                    inEventAdvancedParam = new string[2] { "用户置换", "User Relocated" }[languageIndex];
+                    eventMode = new string[2] { "用户置换", "User Relocated" }[languageIndex];
                     break;
                 case "E":
-                    inEventAdvancedParam = new string[2] { "光纤末端", "Fiber End" }[languageIndex];
+                    eventMode = new string[2] { "光纤末端", "Fiber End" }[languageIndex];
                     break;
                 case "F":
-                    inEventAdvancedParam = new string[2] { "软件处理", "Software Found" }[languageIndex];
+                    eventMode = new string[2] { "软件处理", "Software Found" }[languageIndex];
                     break;
                 case "O":
-                    inEventAdvancedParam = new string[2] { "超出范围", "Out Range" }[languageIndex];
+                    eventMode = new string[2] { "超出范围", "Out Range" }[languageIndex];
                     break;
                 case "D":
-                    inEventAdvancedParam = new string[2] { "末端修改", "Modified Fiber End" }[languageIndex];
+                    eventMode = new string[2] { "末端修改", "Modified Fiber End" }[languageIndex];
                     break;
                 default:
                     break;
             }
-            keyEventPower_advancedParamList.Add(inEventAdvancedParam);
+            eventModeList.Add(eventMode);
 
-            double insertionLoss = BitConverter.ToInt16(new byte[2] { (byte)beListenerintDataStart[i, 0], (byte)beListenerintDataStart[i, 1] }, 0) * 0.001f;
-            double reflectance = BitConverter.ToInt32(new byte[4] { (byte)eventParam1[i, 0], (byte)eventParam1[i, 1], (byte)eventParam1[i, 2], (byte)eventParam1[i, 3] }, 0) * 0.001f;
+            double insertionLoss = BitConverter.ToInt16(new byte[2] { (byte)spliceLossBytes[i, 0], (byte)spliceLossBytes[i, 1] }, 0) * 0.001f;
+            double reflectance = BitConverter.ToInt32(new byte[4] { (byte)reflectanceBytes[i, 0], (byte)reflectanceBytes[i, 1], (byte)reflectanceBytes[i, 2], (byte)reflectanceBytes[i, 3] }, 0) * 0.001f;
             spliceLossList.Add(insertionLoss);
-            eventLossList.Add(reflectance);
-            double d1 = ((double)event_dataPos) * 2.99792458 / (GI / 100000d) / 100000;      // 相对距离
+            reflectanceList.Add(reflectance);
+            double d1 = event_dataPos * 2.99792458 / (GI / 100000d) / 100000;      // 相对距离
             position_distance.Add(d1);
-            double d2 = (double)event_dataPos1 / 1000;
+            double d2 = (double)attenuation / 1000;
 
             accVal.Add(d2);
             double fz = 0;                                  // 分段衰减
@@ -584,9 +562,9 @@ namespace odtr2sor
         keyEvent.ListSegmentDistance.AddRange(point_distance);  // 点距
         keyEvent.ListSegmentLoss.AddRange(cumuLoss);           // 累计损耗
         keyEvent.ListLoss.AddRange(spliceLossList);             // 拼接损耗
-        keyEvent.ListReloss.AddRange(eventLossList);            // 后向反射
-        keyEvent.ListEventType1.AddRange(keyEventPower_typeList);
-        keyEvent.ListEventType2.AddRange(keyEventPower_advancedParamList);
+        keyEvent.ListReloss.AddRange(reflectanceList);            // 后向反射
+        keyEvent.ListEventType1.AddRange(eventTypeList);
+        keyEvent.ListEventType2.AddRange(eventModeList);
         keyEvent.listACIs.AddRange(accVal);
         return keyEvent;
     }
@@ -598,20 +576,19 @@ namespace odtr2sor
         {
             return null;
         }
-        var s = Encoding.Default.GetString(supParams_data);
-        return s.Split((char)0);
+        return Encoding.Default.GetString(supParams_data).Split((char)0);
     }
     private byte[] GenParams(string path)
     {
             return loadDataParams(path, "GenParams");
     }
-    public odtrDataSet dataSet(string path, bool fliter, int languageIndex)
+    public odtrDataSet dataSet(string path, bool filter, int languageIndex)
     {
             return
                 new odtrDataSet
                 {
                     fxdPs = FxdParams(path),
-                    dataPt = DataPts(path,fliter),
+                    dataPt = DataPts(path,filter),
                     keyEvent = KeyEvents(path, languageIndex),
                     supP = SupParams(path),
                     genP = GenParams(path),
