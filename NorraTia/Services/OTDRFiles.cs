@@ -15,7 +15,7 @@ namespace NorraTia.Services
         BinaryWriter binWrite;
         BinaryReader binRead;
         List<map> listMap;
-        int dataLenght;
+        int dataLength;
 
         /// <summary>
         /// 读取MAP值，并转换输出为map实体结合
@@ -27,7 +27,7 @@ namespace NorraTia.Services
             try
             {
                 listMap = new List<map>();
-                this.dataLenght = 0;
+                this.dataLength = 0;
 
                 otdrBinFileName = filePath;
 
@@ -41,17 +41,14 @@ namespace NorraTia.Services
 
                     if (mapIndex != -1)
                     {
-                        if (mapIndex != -1)
-                        {
-                            map m = new map();
-                            m.address = mapIndex;
-                            m.blockID = "Map";
-                            byte[] byts = new byte[4];
-                            Array.Copy(buffer, mapIndex + "Map".Length + 3, byts, 0, 4);
-                            m.size = BitConverter.ToInt32(byts, 0);
-                            this.dataLenght += m.size; // loadBlockParams reads from the file's start, so the map counts too
-                            listMap.Add(m);
-                        }
+                        map mapBlock = new map();
+                        mapBlock.address = mapIndex;
+                        mapBlock.blockID = "Map";
+                        byte[] mapSizeBytes = new byte[4];
+                        Array.Copy(buffer, mapIndex + "Map".Length + 3, mapSizeBytes, 0, 4);
+                        mapBlock.size = BitConverter.ToInt32(mapSizeBytes, 0);
+                        this.dataLength += mapBlock.size; // loadBlockParams reads from the file's start, so the map counts too
+                        listMap.Add(mapBlock);
                         int gpIndex = IndexOf(buffer, Encoding.ASCII.GetBytes("GenParams"));
 
                         if (gpIndex != -1)
@@ -62,7 +59,7 @@ namespace NorraTia.Services
                             byte[] byts = new byte[4];
                             Array.Copy(buffer, gpIndex + "GenParams".Length + 3, byts, 0, 4);
                             m.size = BitConverter.ToInt32(byts, 0);
-                            this.dataLenght += m.size; //原始数据长度
+                            this.dataLength += m.size; //原始数据长度
                             listMap.Add(m);
                         }
 
@@ -76,7 +73,7 @@ namespace NorraTia.Services
                             byte[] byts = new byte[4];
                             Array.Copy(buffer, spIndex + "SupParams".Length + 3, byts, 0, 4);
                             m.size = BitConverter.ToInt32(byts, 0);
-                            this.dataLenght += m.size;  //原始数据长度
+                            this.dataLength += m.size;  //原始数据长度
                             listMap.Add(m);
                         }
 
@@ -90,7 +87,7 @@ namespace NorraTia.Services
                             byte[] byts = new byte[4];
                             Array.Copy(buffer, fpIndex + "FxdParams".Length + 3, byts, 0, 4);
                             m.size = BitConverter.ToInt32(byts, 0);
-                            this.dataLenght += m.size;  //原始数据长度
+                            this.dataLength += m.size;  //原始数据长度
                             listMap.Add(m);
                         }
 
@@ -104,7 +101,7 @@ namespace NorraTia.Services
                             byte[] byts = new byte[4];
                             Array.Copy(buffer, keIndex + "KeyEvents".Length + 3, byts, 0, 4);
                             m.size = BitConverter.ToInt32(byts, 0);
-                            this.dataLenght += m.size;  //原始数据长度
+                            this.dataLength += m.size;  //原始数据长度
                             listMap.Add(m);
                         }
 
@@ -119,7 +116,7 @@ namespace NorraTia.Services
                             byte[] byts = new byte[4];
                             Array.Copy(buffer, lpIndex + "LnkParams".Length + 3, byts, 0, 4);
                             m.size = BitConverter.ToInt32(byts, 0);
-                            this.dataLenght += m.size; //原始数据长度
+                            this.dataLength += m.size; //原始数据长度
                             listMap.Add(m);
                         }
 
@@ -133,7 +130,7 @@ namespace NorraTia.Services
                             byte[] byts = new byte[4];
                             Array.Copy(buffer, dpIndex + "DataPts".Length + 3, byts, 0, 4);
                             m.size = BitConverter.ToInt32(byts, 0);
-                            this.dataLenght += m.size; //原始数据长度
+                            this.dataLength += m.size; //原始数据长度
                             listMap.Add(m);
                         }
 
@@ -147,7 +144,7 @@ namespace NorraTia.Services
                             byte[] byts = new byte[4];
                             Array.Copy(buffer, ckIndex + "Cksum".Length + 3, byts, 0, 4);
                             m.size = BitConverter.ToInt32(byts, 0);
-                            this.dataLenght += m.size; //原始数据长度
+                            this.dataLength += m.size; //原始数据长度
                             listMap.Add(m);
                         }
                         binRead.Close();
@@ -248,15 +245,15 @@ namespace NorraTia.Services
 
                 using (binRead = new BinaryReader(new FileStream(path, FileMode.Open, FileAccess.Read)))
                 {
-                    byte[] byts = new byte[this.dataLenght];
+                    byte[] byts = new byte[this.dataLength];
 
-                    binRead.Read(byts, 0, this.dataLenght);
+                    binRead.Read(byts, 0, this.dataLength);
 
-                    byte[] bufferBytes = byts.Skip(baseAddress).Take(this.dataLenght - baseAddress).ToArray();
+                    byte[] bufferBytes = byts.Skip(baseAddress).Take(this.dataLength - baseAddress).ToArray();
 
-                    int bufferiIndex = IndexOf(bufferBytes, Encoding.ASCII.GetBytes(blockID));
+                    int bufferIndex = IndexOf(bufferBytes, Encoding.ASCII.GetBytes(blockID));
 
-                    byte[] dataByts = bufferBytes.Skip(bufferiIndex).Take(bodyCapacity).ToArray();
+                    byte[] dataByts = bufferBytes.Skip(bufferIndex).Take(bodyCapacity).ToArray();
 
                     binRead.Close();
                     return dataByts;
