@@ -66,10 +66,10 @@ namespace NorraTia.Tests
             Assert.Throws<SQLiteException>(() => db.FastInsertMany(new List<string> { "BOX4", "BOX2" }, 1));
             Assert.Equal(3L, db.SqlExecuteScalar("SELECT COUNT(*) FROM tb_BoxBar", ref error));
 
-            db.BlukInsertCodes(new List<string> { "6901", "6902" }, 7);
+            db.BulkInsertCodes(new List<string> { "6901", "6902" }, 7);
             Assert.Equal("6901,6902|7", db.SqlExecuteScalar("SELECT group_concat(BarCode) || '|' || min(DetailId) FROM tb_BarHistory WHERE CreatedTime IS NOT NULL", ref error));
             // A code without a value breaks the NOT NULL rule: nothing of that batch is kept.
-            Assert.Throws<SQLiteException>(() => db.BlukInsertCodes(new List<string> { "6903", null }, 8));
+            Assert.Throws<SQLiteException>(() => db.BulkInsertCodes(new List<string> { "6903", null }, 8));
             Assert.Equal(2L, db.SqlExecuteScalar("SELECT COUNT(*) FROM tb_BarHistory", ref error));
         }
     }
