@@ -17,7 +17,7 @@ namespace NorraTia.Services
         /// attempt calls ConnectServer once more before throwing, and that retry clears the flag
         /// until a connect succeeds again. Before the first success, a failure throws at once.
         /// </summary>
-        private static bool tryCount = false;
+        private static bool connectedBefore = false;
 
         public static Socket ConnectServer(string ip, int port)
         {
@@ -27,7 +27,7 @@ namespace NorraTia.Services
                 // IPv4 only. Connect(string, int) also accepts a host name and resolves it.
                 socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 socket.Connect(ip, port);
-                tryCount = true;
+                connectedBefore = true;
             }
             catch
             {
@@ -35,9 +35,9 @@ namespace NorraTia.Services
                 {
                     socket.Close();
                 }
-                if (tryCount)
+                if (connectedBefore)
                 {
-                    tryCount = false;
+                    connectedBefore = false;
                     return ConnectServer(ip, port);
                 }
                 throw new Exception(string.Format("Socket连接{0}:{1}失败！", ip, port));
@@ -56,8 +56,6 @@ namespace NorraTia.Services
                 // Encoding.Default is the machine's ANSI code page on .NET Framework. The receiver
                 // must decode with the same code page, or Chinese text comes out garbled.
                 byte[] bytes = Encoding.Default.GetBytes(txt);
-                byte[] tosend = new byte[bytes.Length];
-                Buffer.BlockCopy(bytes, 0, tosend, 0, bytes.Length);
                 SendData(socket,bytes);
                 return true;
         }
