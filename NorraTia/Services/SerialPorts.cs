@@ -40,7 +40,7 @@ namespace NorraTia.Services
         }
 
 
-        public bool ClosrPort()
+        public bool ClosePort()
         {
             try
             {

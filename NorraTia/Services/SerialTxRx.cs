@@ -23,7 +23,7 @@ namespace NorraTia.Services
         private volatile Byte[] txdata = new Byte[MAX_SENDBUFF];
         private volatile byte Snd_Len = 0;
         public byte[] Fdata = new byte[255];
-        public bool ligthSW = false;
+        public bool lightSW = false;
         public bool waveSW = false;
         public bool OPM = false;
         public bool foundDevice = false;
@@ -104,7 +104,7 @@ namespace NorraTia.Services
                     if (portScan.IsOpen)
                     {
                         //查询设备
-                        byte[] data1 = {0x3C, 0x64, 0x05, 0x01, 0x40, 0x1A, 0x3E, 0x00, 0x00, 0x00, 0x00, 0x00};
+                        byte[] data1 = {SOP, 0x64, 0x05, 0x01, 0x40, 0x1A, EOP, 0x00, 0x00, 0x00, 0x00, 0x00};
                         foundDevice = false;
                         portScan.Write(data1, 0, data1.Length);
                         // foundDevice is set by the receive handler on another thread, so this
@@ -145,7 +145,7 @@ namespace NorraTia.Services
                     // Replies are parsed as a whole frame starting at index 0, with the same
                     // layout Cmd_Action builds: SOP, ID, length, two command bytes, payload from
                     // index 5.
-                    if (recdata[0] == 0x3C)
+                    if (recdata[0] == SOP)
                     {
                         if (recdata[3] == 0x01)
                         {
@@ -173,7 +173,7 @@ namespace NorraTia.Services
                                 case 0x43:
                                     // 5 header bytes + 16 data bytes + checksum at 21 put EOP at
                                     // 22. A shorter reply is ignored and OPM stays false.
-                                    if (recdata[22] == 0x3E)
+                                    if (recdata[22] == EOP)
                                     {
                                         data = new Byte[16];
                                         for (int i = 0; i < 16; i++)
@@ -184,7 +184,7 @@ namespace NorraTia.Services
                                     }
                                     break;
                                 case 0xE7:
-                                    ligthSW = true;
+                                    lightSW = true;
                                     byte[] lightdata = new Byte[9];
                                     // Uses the channel and wavelength stored by
                                     // waveLengthAndChannelSettingRL. The lock stops pdata being
@@ -224,11 +224,11 @@ namespace NorraTia.Services
         /// </summary>
         /// <param name="lightSwitch">光源开关：0为关，1为开</param>
         /// <param name="ch">低功率光源波长</param>
-        /// <param name="funtion">查询类型：1为设备查询，2为断纤报警查询</param>
-        public void comandSend(int lightSwitch ,int ch ,int funtion)
+        /// <param name="function">查询类型：1为设备查询，2为断纤报警查询</param>
+        public void commandSend(int lightSwitch ,int ch ,int function)
         {
             int txcnt;
-            switch (funtion)
+            switch (function)
             {
                 case 1:
                     txcnt = Protocol_wr(pdata, null, 0x0140, 0);
@@ -242,11 +242,11 @@ namespace NorraTia.Services
                     byte[] senddata = new Byte[9];
                     senddata[0] = (Byte)lightSwitch;
                     senddata[1] = 0x08;
-                    ligthSW = false;
+                    lightSW = false;
                     txcnt = Protocol_wr(pdata, senddata, 0x01E6, 2);
                     SerialPortWrite(portScan, pdata, txcnt);
                     Thread.Sleep(50);
-                      if (ligthSW == false)
+                      if (lightSW == false)
                       {
                         return;
                     }
@@ -270,7 +270,7 @@ namespace NorraTia.Services
             // A reading counts only if it arrives after this request.
             OPM = false;
             byte[] senddata = new Byte[9];
-            senddata[0] = (Byte)(waveLen);
+            senddata[0] = (Byte)waveLen;
             senddata[1] = 0x18;
             //波长设置(RL)
             lock (this)
@@ -392,14 +392,14 @@ namespace NorraTia.Services
             }
             // Two's complement of the byte sum, so all bytes plus the checksum add to 0 mod 256.
             // Example: bytes summing to 0x1F3 keep 0xF3, and the checksum is 0x0D.
-            sum = (byte)((~sum + 1));
+            sum = (byte)(~sum + 1);
             return sum;
         }
 
-        public void OPMsend(int chanel,ref byte[] datas)
+        public void OPMsend(int channel,ref byte[] datas)
         {
             byte[] senddata = new Byte[32];
-            senddata[0] = (Byte)(chanel);
+            senddata[0] = (Byte)channel;
             senddata[1] = 0x18;
             int txopmcnt = Protocol_wr(pdata, senddata, 0x0142, 2);
             SerialPortWrite(portScan, pdata, txopmcnt);
