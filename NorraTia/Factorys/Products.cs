@@ -47,7 +47,6 @@ namespace NorraTia.Factorys
                 object obj = db.scalar("SELECT COUNT(*) FROM tb_goods WHERE goodsid='" + Escape(goodsid) + "'");
                 if (obj != null && Convert.ToInt16(obj) > 0)
                 {
-                    int n = 0;
                     int id = 0;
                     // 已存在，那么更新
                     SQLiteDataReader rdr = db.select("SELECT id FROM tb_goods WHERE goodsid='" + Escape(goodsid) + "'");
@@ -63,11 +62,9 @@ namespace NorraTia.Factorys
                             }
                         }
                     }
-                    int ids = id;
                     // The row is matched by its id. The time column is refreshed to the moment of
                     // saving.
-                    db.query("UPDATE tb_goods SET  goodsid='" + Escape(goodsid) + "',goodsname='" + Escape(goodsname) + "', goodsclass='" + Escape(goodsclass) + "', goodsLine='" + Escape(goodsline) + "',time='" + Escape(time) + "' WHERE id='" + ids + "';");
-                    n += 1;
+                    db.query("UPDATE tb_goods SET  goodsid='" + Escape(goodsid) + "',goodsname='" + Escape(goodsname) + "', goodsclass='" + Escape(goodsclass) + "', goodsLine='" + Escape(goodsline) + "',time='" + Escape(time) + "' WHERE id='" + id + "';");
                 }
                 else
                 {
@@ -150,7 +147,7 @@ namespace NorraTia.Factorys
 
             // Multi-delete works on the grid's selected rows, not on the text boxes. Deleting by
             // code removes every row that has that code.
-            if(cb_slecteDel.Checked)
+            if(cb_selectDel.Checked)
             {
                 for (int i = 0; i < dataGrid_goods.RowCount; i++)
                 {
@@ -274,8 +271,8 @@ namespace NorraTia.Factorys
             tb.Tag = lblOpen;
             lblOpen.Click += new EventHandler(Search_Click);
             //UI效果: Button
-            lblOpen.MouseEnter += new EventHandler(LblOPen_MouseEnter);
-            lblOpen.MouseLeave += new EventHandler(LblOPen_MouseLeave);
+            lblOpen.MouseEnter += new EventHandler(LblOpen_MouseEnter);
+            lblOpen.MouseLeave += new EventHandler(LblOpen_MouseLeave);
             //位置切换
             tb.SizeChanged += new EventHandler(Tb_SizeChanged);
             lblOpen.Size = new System.Drawing.Size(40, tb.Height);
@@ -310,13 +307,13 @@ namespace NorraTia.Factorys
             }
         }
 
-        private static void LblOPen_MouseLeave(object sender, EventArgs e)
+        private static void LblOpen_MouseLeave(object sender, EventArgs e)
         {
             Label lbl = sender as Label;
             lbl.BackColor = Color.White;
         }
 
-        private static void LblOPen_MouseEnter(object sender, EventArgs e)
+        private static void LblOpen_MouseEnter(object sender, EventArgs e)
         {
             Label lbl = sender as Label;
             lbl.BackColor = Color.LightGray;
@@ -377,9 +374,9 @@ namespace NorraTia.Factorys
             this.txt_productType = new System.Windows.Forms.TextBox();
             this.label28 = new System.Windows.Forms.Label();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.cb_slecteDel = new System.Windows.Forms.CheckBox();
+            this.cb_selectDel = new System.Windows.Forms.CheckBox();
             this.btn_delete = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btn_save = new System.Windows.Forms.Button();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.label27 = new System.Windows.Forms.Label();
             this.label21 = new System.Windows.Forms.Label();
@@ -472,24 +469,24 @@ namespace NorraTia.Factorys
             // groupBox1
             // 
             this.groupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.groupBox1.Controls.Add(this.cb_slecteDel);
+            this.groupBox1.Controls.Add(this.cb_selectDel);
             this.groupBox1.Controls.Add(this.btn_delete);
-            this.groupBox1.Controls.Add(this.button1);
+            this.groupBox1.Controls.Add(this.btn_save);
             this.groupBox1.Location = new System.Drawing.Point(681, 11);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Size = new System.Drawing.Size(295, 124);
             this.groupBox1.TabIndex = 49;
             this.groupBox1.TabStop = false;
             // 
-            // cb_slecteDel
+            // cb_selectDel
             // 
-            this.cb_slecteDel.AutoSize = true;
-            this.cb_slecteDel.Location = new System.Drawing.Point(16, 56);
-            this.cb_slecteDel.Name = "cb_slecteDel";
-            this.cb_slecteDel.Size = new System.Drawing.Size(72, 16);
-            this.cb_slecteDel.TabIndex = 57;
-            this.cb_slecteDel.Text = "多选删除";
-            this.cb_slecteDel.UseVisualStyleBackColor = true;
+            this.cb_selectDel.AutoSize = true;
+            this.cb_selectDel.Location = new System.Drawing.Point(16, 56);
+            this.cb_selectDel.Name = "cb_selectDel";
+            this.cb_selectDel.Size = new System.Drawing.Size(72, 16);
+            this.cb_selectDel.TabIndex = 57;
+            this.cb_selectDel.Text = "多选删除";
+            this.cb_selectDel.UseVisualStyleBackColor = true;
             // 
             // btn_delete
             // 
@@ -508,19 +505,19 @@ namespace NorraTia.Factorys
             this.btn_delete.UseVisualStyleBackColor = false;
             this.btn_delete.Click += new System.EventHandler(this.btn_delete_Click);
             // 
-            // button1
+            // btn_save
             // 
-            this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.Image = global::NorraTia.Properties.Resources.checked_24px_1228981_easyicon_net;
-            this.button1.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
-            this.button1.Location = new System.Drawing.Point(204, 40);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(85, 45);
-            this.button1.TabIndex = 48;
-            this.button1.Text = "保存";
-            this.button1.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btn_save.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btn_save.Image = global::NorraTia.Properties.Resources.checked_24px_1228981_easyicon_net;
+            this.btn_save.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.btn_save.Location = new System.Drawing.Point(204, 40);
+            this.btn_save.Name = "btn_save";
+            this.btn_save.Size = new System.Drawing.Size(85, 45);
+            this.btn_save.TabIndex = 48;
+            this.btn_save.Text = "保存";
+            this.btn_save.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
+            this.btn_save.UseVisualStyleBackColor = true;
+            this.btn_save.Click += new System.EventHandler(this.button1_Click);
             // 
             // groupBox3
             // 
@@ -645,7 +642,7 @@ namespace NorraTia.Factorys
         private System.Windows.Forms.TextBox txt_productType;
         private System.Windows.Forms.Label label28;
         private System.Windows.Forms.DataGridView dataGrid_goods;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btn_save;
         private System.Windows.Forms.DataGridViewTextBoxColumn goodsid;
         private System.Windows.Forms.DataGridViewTextBoxColumn goodsname;
         private System.Windows.Forms.DataGridViewTextBoxColumn goodsclass;
@@ -654,6 +651,6 @@ namespace NorraTia.Factorys
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.GroupBox groupBox3;
         private System.Windows.Forms.Button btn_delete;
-        private System.Windows.Forms.CheckBox cb_slecteDel;
+        private System.Windows.Forms.CheckBox cb_selectDel;
     }
 }

@@ -34,13 +34,13 @@ namespace NorraTia.Tests
         {
             Assert.Equal(3, grid.Rows.Count);
             Fill("C'3", "O'Neil cord", "Cord", "L3");
-            Assert.Equal(new[] { "数据保存成功！" }, Ui.AnswerMessageBoxes(() => Ui.Get<Button>(form, "button1").PerformClick()));
+            Assert.Equal(new[] { "数据保存成功！" }, Ui.AnswerMessageBoxes(() => Ui.Get<Button>(form, "btn_save").PerformClick()));
             Assert.Equal("O'Neil cord", TestDb.Program.scalar("SELECT goodsname FROM tb_goods WHERE goodsid='C''3'"));
             Assert.Equal(4, grid.Rows.Count);
 
             TestDb.Program.query("UPDATE tb_goods SET time='old' WHERE goodsid='A1'");
             Fill("A1", "Cable 2", "Fibre", "L9");
-            Ui.AnswerMessageBoxes(() => Ui.Get<Button>(form, "button1").PerformClick());
+            Ui.AnswerMessageBoxes(() => Ui.Get<Button>(form, "btn_save").PerformClick());
             Assert.Equal(4L, TestDb.Program.scalar("SELECT COUNT(*) FROM tb_goods"));
             Assert.Equal("Cable 2|L9", TestDb.Program.scalar("SELECT goodsname || '|' || goodsLine FROM tb_goods WHERE goodsid='A1'"));
             Assert.NotEqual("old", TestDb.Program.scalar("SELECT time FROM tb_goods WHERE goodsid='A1'"));
@@ -85,7 +85,7 @@ namespace NorraTia.Tests
             Assert.Equal(new[] { "B2", "D4" }, Codes());
 
             // With "select delete" checked, the selected rows go whatever the boxes hold.
-            Ui.Get<CheckBox>(form, "cb_slecteDel").Checked = true;
+            Ui.Get<CheckBox>(form, "cb_selectDel").Checked = true;
             grid.Rows[1].Selected = true;
             delete.PerformClick();
             Assert.Equal(new[] { "B2" }, Codes());
