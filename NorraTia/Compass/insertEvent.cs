@@ -6,36 +6,36 @@ namespace NorraTia.Compass
 {
     public partial class insertEvent : Form
     {       
-        private string refection = "";
+        private string reflection = "";
         private string distance = "";
         private int index;
-        private DataGridView cfg;
+        private DataGridView grid;
         private string type = "";
         /// <summary>
         /// Only stores the arguments. InsertEventLoad reads them later, so when type is "2", idx
-        /// must be a valid row of fs.
+        /// must be a valid row of dataGrid.
         /// </summary>
-        public insertEvent(string typ, DataGridView fs, int idx, string dis, string reflct)
+        public insertEvent(string typ, DataGridView dataGrid, int idx, string dis, string reflct)
         {
             type = typ;
             index = idx;
-            refection = reflct;
+            reflection = reflct;
             distance = dis;
-            cfg = fs;
+            grid = dataGrid;
             InitializeComponent();
         }
         void Btn_yesClick(object sender, EventArgs e)
         {      
-            var tp = new CompassTest(-1);
+            var events = new CompassTest(-1);
             // Type "1" inserts at index and "2" edits that row. Any other value closes the form
             // without touching the grid.
             if (type == "1")
             {
-                tp.insertPointEvent(cfg, index, txt_distance.Text, cb_events.Text, cb_edit.Text, txt_vgloss.Text, txt_loss.Text, txt_reflection.Text, txt_linkLoss.Text);
+                events.insertPointEvent(grid, index, txt_distance.Text, cb_events.Text, cb_edit.Text, txt_vgloss.Text, txt_loss.Text, txt_reflection.Text, txt_linkLoss.Text);
             }
             else if (type == "2")
             {
-                tp.editPointEvent(cfg, index, txt_distance.Text, cb_events.Text, cb_edit.Text, txt_vgloss.Text, txt_loss.Text, txt_reflection.Text, txt_linkLoss.Text);
+                events.editPointEvent(grid, index, txt_distance.Text, cb_events.Text, cb_edit.Text, txt_vgloss.Text, txt_loss.Text, txt_reflection.Text, txt_linkLoss.Text);
             }
             this.Close();
         }
@@ -45,7 +45,7 @@ namespace NorraTia.Compass
             // The distance and reflection boxes are disabled, so their text comes only from the
             // constructor, or from cell 6 when editing.
             txt_distance.Text = distance;
-            txt_reflection.Text = refection;
+            txt_reflection.Text = reflection;
             // languageIndex 0 selects Chinese and 1 selects English. Any other value falls outside
             // these two-element arrays.
             lb_avg_loss.Text = new string[] { "平均损耗", "AVG Loss" }[CompassTest.languageIndex];
@@ -66,16 +66,16 @@ namespace NorraTia.Compass
             if (type == "2")
             {
                 // Cell 1 must hold "event-edit", for example "Reflection Event-User Edit", or
-                // there is no tp[1]. It is split at its last '-', as "Non-Reflection Event" holds
+                // there is no parts[1]. It is split at its last '-', as "Non-Reflection Event" holds
                 // one too. Cells 4 to 7 must not be null.
-                string cell = cfg.Rows[index].Cells[1].Value.ToString();
-                string[] tp = { cell.Substring(0, cell.LastIndexOf('-')), cell.Substring(cell.LastIndexOf('-') + 1) };
-                cb_events.Text = tp[0];
-                cb_edit.Text = tp[1];
-                txt_vgloss.Text = cfg.Rows[index].Cells[4].Value.ToString();
-                txt_loss.Text = cfg.Rows[index].Cells[5].Value.ToString();
-                txt_reflection.Text = cfg.Rows[index].Cells[6].Value.ToString();
-                txt_linkLoss.Text = cfg.Rows[index].Cells[7].Value.ToString();
+                string cell = grid.Rows[index].Cells[1].Value.ToString();
+                string[] parts = { cell.Substring(0, cell.LastIndexOf('-')), cell.Substring(cell.LastIndexOf('-') + 1) };
+                cb_events.Text = parts[0];
+                cb_edit.Text = parts[1];
+                txt_vgloss.Text = grid.Rows[index].Cells[4].Value.ToString();
+                txt_loss.Text = grid.Rows[index].Cells[5].Value.ToString();
+                txt_reflection.Text = grid.Rows[index].Cells[6].Value.ToString();
+                txt_linkLoss.Text = grid.Rows[index].Cells[7].Value.ToString();
             }
         }
     }
