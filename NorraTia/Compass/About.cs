@@ -81,7 +81,7 @@ namespace NorraTia.Compass
             }
         }
 
-        private void btn_chinese_MouseEnter(object sender, EventArgs e)
+        private void btn_language_MouseEnter(object sender, EventArgs e)
         {
             // Both buttons share these hover handlers, so sender is always a Button.
             Button btn = (Button)sender;
@@ -90,7 +90,7 @@ namespace NorraTia.Compass
             btn.BackColor = Color.Transparent;
         }
 
-        private void btn_chinese_MouseLeave(object sender, EventArgs e)
+        private void btn_language_MouseLeave(object sender, EventArgs e)
         {
             Button btn = (Button)sender;
 
@@ -135,8 +135,8 @@ namespace NorraTia.Compass
             this.btn_english.UseVisualStyleBackColor = false;
             this.btn_english.Visible = false;
             this.btn_english.Click += new EventHandler(this.btn_english_Click);
-            this.btn_english.MouseEnter += new EventHandler(this.btn_chinese_MouseEnter);
-            this.btn_english.MouseLeave += new EventHandler(this.btn_chinese_MouseLeave);
+            this.btn_english.MouseEnter += new EventHandler(this.btn_language_MouseEnter);
+            this.btn_english.MouseLeave += new EventHandler(this.btn_language_MouseLeave);
             // 
             // btn_chinese
             // 
@@ -157,8 +157,8 @@ namespace NorraTia.Compass
             this.btn_chinese.UseVisualStyleBackColor = false;
             this.btn_chinese.Visible = false;
             this.btn_chinese.Click += new EventHandler(this.btn_chinese_Click);
-            this.btn_chinese.MouseEnter += new EventHandler(this.btn_chinese_MouseEnter);
-            this.btn_chinese.MouseLeave += new EventHandler(this.btn_chinese_MouseLeave);
+            this.btn_chinese.MouseEnter += new EventHandler(this.btn_language_MouseEnter);
+            this.btn_chinese.MouseLeave += new EventHandler(this.btn_language_MouseLeave);
             // 
             // label1
             // 
