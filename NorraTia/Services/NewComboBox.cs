@@ -8,7 +8,7 @@ namespace NorraTia.Services
     class NewComboBox : Control
     {
         private ComboBox combobox = new ComboBox();
-        private string TextisNull;
+        private string shownText;
 
         private int borderThickness = 1;    //边框宽度
         private int borderRadius;
@@ -77,9 +77,9 @@ namespace NorraTia.Services
 
         private void Combobox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (TextisNull != null)
+            if (shownText != null)
             {
-                TextisNull = combobox.Text;
+                shownText = combobox.Text;
                 // 显示文本后触发外部事件
                 if (null != this.SelectedIndexChanged)
                 {
@@ -88,7 +88,7 @@ namespace NorraTia.Services
             }
             else
             {
-                TextisNull = combobox.Text;
+                shownText = combobox.Text;
             }
         }
 
@@ -150,20 +150,20 @@ namespace NorraTia.Services
             bgbrush.Dispose();
 
             //绘制圆角
-            Rectangle Cornerrectangle = new Rectangle(ClientRectangle.X,ClientRectangle.Y, ClientRectangle.Width - 2, ClientRectangle.Height - 2);
-            System.Drawing.Drawing2D.GraphicsPath boderPath = RoundedRectangle(Cornerrectangle, cornerRadius, 0);
-            Brush gBrush = new LinearGradientBrush(Cornerrectangle, gradientTop, gradientBottom, LinearGradientMode.Vertical);
-            gp.FillPath(gBrush, boderPath);
+            Rectangle cornerRectangle = new Rectangle(ClientRectangle.X,ClientRectangle.Y, ClientRectangle.Width - 2, ClientRectangle.Height - 2);
+            System.Drawing.Drawing2D.GraphicsPath borderPath = RoundedRectangle(cornerRectangle, cornerRadius, 0);
+            Brush gBrush = new LinearGradientBrush(cornerRectangle, gradientTop, gradientBottom, LinearGradientMode.Vertical);
+            gp.FillPath(gBrush, borderPath);
             gBrush.Dispose();
-            boderPath.Dispose();
+            borderPath.Dispose();
 
             //绘制边框
-            Cornerrectangle = new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 2);
-            boderPath = RoundedRectangle(Cornerrectangle, cornerRadius, 2);
+            cornerRectangle = new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 2);
+            borderPath = RoundedRectangle(cornerRectangle, cornerRadius, 2);
             Pen borderPen = new Pen(borderColor, borderThickness);
-            gp.DrawPath(borderPen, boderPath);
+            gp.DrawPath(borderPen, borderPath);
             borderPen.Dispose();
-            boderPath.Dispose();
+            borderPath.Dispose();
         }
 
         public int CornerRadius
