@@ -15,7 +15,7 @@ namespace NorraTia.Services
         {
             ServiceController[] serviceControllers = ServiceController.GetServices();
             bool serviceFlag = false;
-            bool exits = false;
+            bool exists = false;
             for (int i = 0; i < serviceControllers.Length; i++)
             {
 
@@ -23,18 +23,18 @@ namespace NorraTia.Services
                 // NullReferenceException here.
                 if (serviceControllers[i].ServiceName.ToUpper().Equals(ServiceName.ToUpper()))
                 {
-                    exits = true;
+                    exists = true;
                     if (serviceControllers[i].Status == ServiceControllerStatus.Running)
                     {
                         serviceFlag = true;
-                        // Only a running match ends the scan; a stopped match sets exits and the
+                        // Only a running match ends the scan; a stopped match sets exists and the
                         // loop goes on.
                         break;
                     }
                 }
             }
 
-            if (!exits)
+            if (!exists)
             {
                 MessageBox.Show(@"不存在此服务");
                 return;

@@ -4,7 +4,7 @@ using System.ServiceProcess;
 namespace NorraTia.Services
 {
    /// <summary>
-   /// num counts checks in a row that found the service not running. It resets to 0 only when a
+   /// failCount counts checks in a row that found the service not running. It resets to 0 only when a
    /// check finds it running, and a missing service leaves it unchanged.
    /// </summary>
    public static class CheckServerStateReturn
@@ -12,7 +12,7 @@ namespace NorraTia.Services
         /// 检测服务
         /// </summary>
 
-        public static int num=0;
+        public static int failCount=0;
         /// <summary>
         /// Returns a status text rather than showing it, so the caller decides how to display it.
         /// </summary>
@@ -20,13 +20,13 @@ namespace NorraTia.Services
         {
             ServiceController[] serviceControllers = ServiceController.GetServices();
             bool serviceFlag = false;
-            bool exits = false;
+            bool exists = false;
             for (int i = 0; i < serviceControllers.Length; i++)
             {
 
                 if (serviceControllers[i].ServiceName.ToUpper().Equals(ServiceName.ToUpper()))
                 {
-                    exits = true;
+                    exists = true;
                     if (serviceControllers[i].Status == ServiceControllerStatus.Running)
                     {
                         serviceFlag = true;
@@ -35,7 +35,7 @@ namespace NorraTia.Services
                 }
             }
 
-            if (!exits)
+            if (!exists)
             {
                 return "检测到服务" + ServiceName + "不存在！" ;
             }
@@ -43,16 +43,16 @@ namespace NorraTia.Services
             {
                 if (serviceFlag)
                 {
-                    num = 0;
+                    failCount = 0;
                     return "检测到服务" + ServiceName + "状态：已启动！" ;
                 }
                 else
                 {
-                   num++;
+                   failCount++;
                     // StartService runs while the string is built, so the restart happens before
-                    // this returns. num is appended with no separator, e.g. a third failure in a
+                    // this returns. failCount is appended with no separator, e.g. a third failure in a
                     // row ends with "...3".
-                    return "检测到服务" + ServiceName + "状态：未启动/启动异常！\n " + "正在尝试重新启动该服务。。。\r\n"+StartService(ServiceName, true)+ num;
+                    return "检测到服务" + ServiceName + "状态：未启动/启动异常！\n " + "正在尝试重新启动该服务。。。\r\n"+StartService(ServiceName, true)+ failCount;
 
                 }
 
