@@ -23,24 +23,24 @@ namespace NorraTia.Services
         private Excel.Range xRng = null;            //某单元格范围
 
         private string templateFilePath;            //文件名称
-        private string templateDiscriptionFilePath; //模版文件描述文件名称
+        private string templateDescriptionFilePath; //模版文件描述文件名称
 
         private Object missing = Missing.Value;
 
         /// <summary>
         /// 创建Excel文件并发送。发送完毕后释放该文件
         /// </summary>
-        /// <param name="templatName">模版文件名</param>
+        /// <param name="templateName">模版文件名</param>
         /// <param name="dataObject">数据对象</param>
-        public void createExcelAndSend(string templatName,object dataObject)
+        public void createExcelAndSend(string templateName,object dataObject)
         {
             // Steps run in this order so the template is only copied and never opened:
             // writeExcelContent saves and closes Excel before the copy is sent, and the copy is
             // deleted only after sending.
-            templateFilePath = getTemplatePath(templatName, ".xls");
+            templateFilePath = getTemplatePath(templateName, ".xls");
             // The description file shares the template's base name with an .xml extension, e.g.
             // "report" gives "report.xls" and "report.xml".
-            templateDiscriptionFilePath = getTemplatePath(templatName, ".xml");
+            templateDescriptionFilePath = getTemplatePath(templateName, ".xml");
             //临时文件名
             string tempFilePath = this.getTempFileName();
             //拷贝文件
@@ -58,15 +58,15 @@ namespace NorraTia.Services
         /// <summary>
         /// 拷贝文件
         /// </summary>
-        /// <param name="scrFile">源文件</param>
+        /// <param name="srcFile">源文件</param>
         /// <param name="destFile">目标文件</param>
-        private void copyFile(string scrFile, string destFile)
+        private void copyFile(string srcFile, string destFile)
         {
             try
             {
                 // File.Copy without the overwrite flag throws if destFile already exists. Any
                 // failure surfaces as this one generic message, without the original exception.
-                System.IO.File.Copy(scrFile, destFile);
+                System.IO.File.Copy(srcFile, destFile);
             }
             catch (Exception)
             {
