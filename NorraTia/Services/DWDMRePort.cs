@@ -167,8 +167,6 @@ namespace NorraTia.Services
             using (FileStream fs = new FileStream(templatePath, FileMode.Open, FileAccess.Read))
             {
                 book = new XSSFWorkbook(fs);
-                fs.Close();
-                fs.Dispose();
             }
 
             //获取要编辑的工作表
@@ -186,12 +184,9 @@ namespace NorraTia.Services
                     row.CreateCell(c).SetCellValue(dtSource.Rows[r][c].ToString());
                 }
             }
-            using (MemoryStream ms = new MemoryStream())
+            using (FileStream fs = new FileStream(strFileName, FileMode.Create, FileAccess.Write))
             {
-                using (FileStream fs = new FileStream(strFileName, FileMode.Create, FileAccess.Write))
-                {
-                    book.Write(fs);
-                }
+                book.Write(fs);
             }
             book.Close();
         }
@@ -244,8 +239,6 @@ namespace NorraTia.Services
             using (FileStream fs = new FileStream(template, FileMode.Open, FileAccess.Read))
             {
                 book = new XSSFWorkbook(fs);
-                fs.Close();
-                fs.Dispose();
             }
             ISheet sheet_2 = book.GetSheetAt(1);
             ISheet sheet_1 = book.GetSheetAt(0);
@@ -401,8 +394,7 @@ namespace NorraTia.Services
                 // The trace picture is read from temp\data.png under the current directory. If it
                 // cannot be read, the catch returns false and no file is written.
                 FileStream fsPic = File.OpenRead(Environment.CurrentDirectory + @"\temp\data.png");
-                int fileLen = 0;
-                fileLen = (int)fsPic.Length;
+                int fileLen = (int)fsPic.Length;
                 byte[] bytes = new byte[fileLen];
                 fsPic.Read(bytes, 0, fileLen);
                 //add picture to excel
@@ -424,8 +416,6 @@ namespace NorraTia.Services
                         using (FileStream fs = new FileStream(strFileName, FileMode.Create))
                         {
                             book.Write(fs);
-                            fs.Close();
-                            fs.Dispose();
                         }
                         return true;
                     }
@@ -437,8 +427,6 @@ namespace NorraTia.Services
                     using (FileStream fs = new FileStream(strFileName, FileMode.Create))
                     {
                         book.Write(fs);
-                        fs.Close();
-                        fs.Dispose();
                     }
                     return true;
                 }
@@ -641,17 +629,9 @@ namespace NorraTia.Services
 
 
 
-            using (MemoryStream ms = new MemoryStream())
+            using (fs = new FileStream(strFileName, FileMode.Create))
             {
-
-                using (fs = new FileStream(strFileName, FileMode.Create))
-                {
-                    book.Write(fs);
-
-                    fs.Close();
-                    fs.Dispose();
-                }
-
+                book.Write(fs);
             }
             book.Close();
         }

@@ -154,8 +154,6 @@ namespace NorraTia.Services
             using (FileStream fs = new FileStream(templatePath, FileMode.Open, FileAccess.Read))
             {
                 workbook = new XSSFWorkbook(fs);
-                fs.Close();
-                fs.Dispose();
             }
             // GetSheet returns null when no sheet has this exact name, so the template must
             // contain "Sheet1".
@@ -171,7 +169,6 @@ namespace NorraTia.Services
                     dataRow.CreateCell(i).SetCellValue(dtSource.Rows[r][i].ToString());
                 }
             }
-            MemoryStream ms = new MemoryStream();
             using (FileStream fs = new FileStream(strFileName, FileMode.Create, FileAccess.Write))
             {
                 workbook.Write(fs);
@@ -260,8 +257,6 @@ namespace NorraTia.Services
             using (FileStream fs = new FileStream(template, FileMode.Open, FileAccess.Read))
             {
                 workbook = new XSSFWorkbook(fs);
-                fs.Close();
-                fs.Dispose();
             }
             // Sheet 1 is an address map. Each cell holds a position such as "C15" that says where
             // a value goes on sheet 0.
@@ -499,8 +494,6 @@ namespace NorraTia.Services
                         using (FileStream fs = new FileStream(strFileName, FileMode.Create))
                         {
                             workbook.Write(fs);
-                            fs.Close();
-                            fs.Dispose();
                             return true;
                         }
                     }
@@ -511,8 +504,6 @@ namespace NorraTia.Services
                 using (FileStream fs = new FileStream(strFileName, FileMode.Create))
                 {
                     workbook.Write(fs);
-                    fs.Close();
-                    fs.Dispose();
                     return true;
                 }
             }
@@ -534,8 +525,7 @@ namespace NorraTia.Services
             }
             char col = Convert.ToChar(cellPos.Substring(0, 1));
             int row = Convert.ToInt32(cellPos.Substring(1));
-            int colint;
-            colint = col - 'A';
+            int colint = col - 'A';
             // The row must already exist on the sheet. Only a missing cell is created.
             ICell cell = sheet.GetRow(row - 1).GetCell(colint);
             if (cell != null)
@@ -559,8 +549,7 @@ namespace NorraTia.Services
         {
             char col = Convert.ToChar(cellPos.Substring(0, 1));
             int row = Convert.ToInt32(cellPos.Substring(1));
-            int colint;
-            colint = col - 'A';        
+            int colint = col - 'A';
             return sheet.GetRow(row - 1).GetCell(colint).StringCellValue;
 
 
@@ -630,12 +619,9 @@ namespace NorraTia.Services
                         dataRow.CreateCell(j).SetCellValue(dtSource.Rows[i][j].ToString());
                     }
                 }
-                MemoryStream ms = new MemoryStream();
                 using (FileStream fs = new FileStream(strFileName, FileMode.Create))
                 {
                     workbook.Write(fs);
-                    ms.Flush();
-                    ms.Position = 0;
                 }
                 
                 workbook.Close();
@@ -707,12 +693,9 @@ namespace NorraTia.Services
                     }
                 }
                 
-                MemoryStream ms = new MemoryStream();
                 using (FileStream fs = new FileStream(strFileName, FileMode.Create))
                 {
                     workbook.Write(fs);
-                    fs.Close();
-                    fs.Dispose();
                 }
                 
                 workbook.Close();

@@ -163,8 +163,6 @@ namespace NorraTia.Services
             using (FileStream fs = new FileStream(templatePath, FileMode.Open, FileAccess.Read))
             {
                 IWorkbook wk = new XSSFWorkbook(fs);
-                fs.Close();
-                fs.Dispose();
                 ISheet ws = wk.GetSheet("Sheet1");
                 int start_point = 14;
                 for(int i = 0; i < rows; i ++)
@@ -177,12 +175,9 @@ namespace NorraTia.Services
                         row.CreateCell(j).SetCellValue(dtSource.Rows[i][j].ToString());
                     }
                 }
-                using (MemoryStream ms = new MemoryStream())
+                using(FileStream f = new FileStream(strFileName, FileMode.Create, FileAccess.Write))
                 {
-                    using(FileStream f = new FileStream(strFileName, FileMode.Create, FileAccess.Write))
-                    {
-                        wk.Write(f);
-                    }
+                    wk.Write(f);
                 }
                 wk.Close();
             }
@@ -247,8 +242,6 @@ namespace NorraTia.Services
             using (FileStream fs = new FileStream(template, FileMode.Open, FileAccess.Read))
             {
                 wk = new XSSFWorkbook(fs);
-                fs.Close();
-                fs.Dispose();
             }
 
             ISheet sheet1 = wk.GetSheetAt(1);
@@ -426,9 +419,8 @@ namespace NorraTia.Services
                 // The curve image is read from temp\data.png under the current working directory,
                 // which must hold the latest curve before this call.
                 FileStream fs = File.OpenRead(Environment.CurrentDirectory + "\\"+"temp\\data.png");
-                int length = 0;
                 //图片长度
-                length = (int)fs.Length;
+                int length = (int)fs.Length;
                 //创建存放图片大小的数组
                 byte[] buffer = new byte[length];
                 fs.Read(buffer, 0, length);
@@ -436,7 +428,7 @@ namespace NorraTia.Services
                 IDrawing drawing = sheet.CreateDrawingPatriarch();
                 // The anchor spans column 0 to 11 and row 6 to 7, zero-based, so the picture
                 // covers A7 to L8 of the report sheet.
-                IClientAnchor anchor = new XSSFClientAnchor(0, 0, 0, 0, 0, 6, (short)(11), 7);
+                IClientAnchor anchor = new XSSFClientAnchor(0, 0, 0, 0, 0, 6, 11, 7);
                 drawing.CreatePicture(anchor, imageIndex);
                 fs.Close();
                 if (File.Exists(strFileName))
@@ -448,8 +440,6 @@ namespace NorraTia.Services
                         using (FileStream f = new FileStream(strFileName, FileMode.Create))
                         {
                             wk.Write(f);
-                            f.Close();
-                            f.Dispose();
                             return true;
                         }
                     }
@@ -461,8 +451,6 @@ namespace NorraTia.Services
                     using (FileStream f = new FileStream(strFileName, FileMode.Create))
                     {
                         wk.Write(f);
-                        f.Close();
-                        f.Dispose();
                         return true;
 
                     }
@@ -649,16 +637,11 @@ namespace NorraTia.Services
                 }
             }
             //写Excel
-            using (MemoryStream ms = new MemoryStream())
+            // FileMode.Create truncates the file, so the whole workbook is written again each
+            // time, including in append mode.
+            using (fs = new FileStream(strFileName, FileMode.Create))
             {
-                // FileMode.Create truncates the file, so the whole workbook is written again each
-                // time, including in append mode.
-                using (fs = new FileStream(strFileName, FileMode.Create))
-                {
-                    wk.Write(fs);
-                    fs.Close();
-                    fs.Dispose();
-                }
+                wk.Write(fs);
             }
             wk.Close();
         }
