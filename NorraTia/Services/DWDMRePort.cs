@@ -312,11 +312,11 @@ namespace NorraTia.Services
                     IRow row = sheet_2.GetRow(i);
                     if (row != null)
                     {
-                        ICell tem = row.GetCell(10);                      
-                        if (tem == null || tem.ToString() == "")
+                        ICell cell = row.GetCell(10);                      
+                        if (cell == null || cell.ToString() == "")
                             nameList.Add(string.Empty);
                         else
-                            nameList.Add(tem.ToString());
+                            nameList.Add(cell.ToString());
 
                     }
                 }
@@ -452,9 +452,9 @@ namespace NorraTia.Services
                 // skipped.
                 if (string.IsNullOrEmpty(cellPos))
                     return;
-                char rowIndexString = Convert.ToChar(cellPos.Substring(0, 1));
+                char columnLetter = Convert.ToChar(cellPos.Substring(0, 1));
                 int rowIndex = Convert.ToInt32(cellPos.Substring(1));
-                int cellIndex = rowIndexString - 'A';
+                int cellIndex = columnLetter - 'A';
                 ICell cell = sheet.GetRow(rowIndex - 1).GetCell(cellIndex);
                 if (cell != null)
                 {
@@ -478,9 +478,9 @@ namespace NorraTia.Services
         /// </summary>
         public static string GetCellValue(string cellPos, ISheet sheet)
         {
-            char rowIndexString = Convert.ToChar(cellPos.Substring(0, 1));
+            char columnLetter = Convert.ToChar(cellPos.Substring(0, 1));
             int rowIndex = Convert.ToInt32(cellPos.Substring(1));
-            int cellIndex = rowIndexString - 'A';
+            int cellIndex = columnLetter - 'A';
             return sheet.GetRow(rowIndex - 1).GetCell(cellIndex).StringCellValue;
         }
 
@@ -508,10 +508,10 @@ namespace NorraTia.Services
             {
                 for (int c = 0; c < dtSource.Columns.Count; c++)
                 {
-                    int maxLength = System.Text.Encoding.GetEncoding(936).GetBytes(dtSource.Rows[r][c].ToString()).Length;
-                    if (maxLength > width[c])
+                    int length = System.Text.Encoding.GetEncoding(936).GetBytes(dtSource.Rows[r][c].ToString()).Length;
+                    if (length > width[c])
                     {
-                        width[c] = maxLength;
+                        width[c] = length;
                     }
                 }
             }
@@ -531,15 +531,15 @@ namespace NorraTia.Services
 
                 styleheadercell.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;//水平居中
 
-                IFont headerStyle = book.CreateFont();
-                headerStyle.FontHeightInPoints = 13;//字体大小
+                IFont headerFont = book.CreateFont();
+                headerFont.FontHeightInPoints = 13;//字体大小
 
                 //创建一个样式
                 ICellStyle style = book.CreateCellStyle();
                 style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                 style.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
 
-                styleheadercell.SetFont(headerStyle);//将刚设置的样式弄到表格格式里边
+                styleheadercell.SetFont(headerFont);//将刚设置的样式弄到表格格式里边
                 foreach (DataColumn headsrc in dtSource.Columns)
                 {
                     headerrow.CreateCell(headsrc.Ordinal).SetCellValue(headsrc.ColumnName);//生成所有的数据列然后通过索引赋值
@@ -554,10 +554,10 @@ namespace NorraTia.Services
                 // Data starts at index 1, below the header.
                 for (int k = 0; k < dtSource.Rows.Count; ++k)
                 {
-                    headerrow = sheet.CreateRow(k + 1);
-                    for (int maxcolumn = 0; maxcolumn < dtSource.Columns.Count; ++maxcolumn)
+                    IRow dataRow = sheet.CreateRow(k + 1);
+                    for (int c = 0; c < dtSource.Columns.Count; ++c)
                     {
-                        headerrow.CreateCell(maxcolumn).SetCellValue(dtSource.Rows[k][maxcolumn].ToString());
+                        dataRow.CreateCell(c).SetCellValue(dtSource.Rows[k][c].ToString());
                     }
 
                 }
@@ -585,15 +585,15 @@ namespace NorraTia.Services
 
                     styleheadercell.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;//水平居中
 
-                    IFont headerStyle = book.CreateFont();
-                    headerStyle.FontHeightInPoints = 13;//字体大小
+                    IFont headerFont = book.CreateFont();
+                    headerFont.FontHeightInPoints = 13;//字体大小
 
                     //创建一个样式
                     ICellStyle style = book.CreateCellStyle();
                     style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
                     style.VerticalAlignment = NPOI.SS.UserModel.VerticalAlignment.Center;
 
-                    styleheadercell.SetFont(headerStyle);//将刚设置的样式弄到表格格式里边
+                    styleheadercell.SetFont(headerFont);//将刚设置的样式弄到表格格式里边
                     foreach (DataColumn headsrc in dtSource.Columns)
                     {
                         headerrow.CreateCell(headsrc.Ordinal).SetCellValue(headsrc.ColumnName);//生成所有的数据列然后通过索引赋值
@@ -605,10 +605,10 @@ namespace NorraTia.Services
 
                     for (int k = 0; k < dtSource.Rows.Count; ++k)
                     {
-                        headerrow = sheet.CreateRow(k + 1);
-                        for (int maxcolumn = 0; maxcolumn < dtSource.Columns.Count; ++maxcolumn)
+                        IRow dataRow = sheet.CreateRow(k + 1);
+                        for (int c = 0; c < dtSource.Columns.Count; ++c)
                         {
-                            headerrow.CreateCell(maxcolumn).SetCellValue(dtSource.Rows[k][maxcolumn].ToString());
+                            dataRow.CreateCell(c).SetCellValue(dtSource.Rows[k][c].ToString());
                         }
 
                     }
@@ -618,10 +618,10 @@ namespace NorraTia.Services
                     {
                         // With lastRow 7, the first new row goes at index 8. The existing header
                         // and column widths are kept as they are.
-                        IRow headerrow = sheet.CreateRow(k + lastRow + 1);
-                        for (int maxcolumn = 0; maxcolumn < dtSource.Columns.Count; ++maxcolumn)
+                        IRow dataRow = sheet.CreateRow(k + lastRow + 1);
+                        for (int c = 0; c < dtSource.Columns.Count; ++c)
                         {
-                            headerrow.CreateCell(maxcolumn).SetCellValue(dtSource.Rows[k][maxcolumn].ToString());
+                            dataRow.CreateCell(c).SetCellValue(dtSource.Rows[k][c].ToString());
                         }
 
                     }

@@ -569,10 +569,10 @@ namespace NorraTia.Services
 
                 for (int i = 0; i < dtSource.Rows.Count; i++)
                 {
-                    headerRow = sheet.CreateRow(i + 1);
+                    IRow dataRow = sheet.CreateRow(i + 1);
                     for (int j = 0; j < dtSource.Columns.Count; j++)
                     {
-                        headerRow.CreateCell(j).SetCellValue(dtSource.Rows[i][j].ToString());
+                        dataRow.CreateCell(j).SetCellValue(dtSource.Rows[i][j].ToString());
                     }
                 }
             }
@@ -613,10 +613,10 @@ namespace NorraTia.Services
 
                     for (int i = 0; i < dtSource.Rows.Count; i++)
                     {
-                        headerRow = sheet.CreateRow(i + 1);
+                        IRow dataRow = sheet.CreateRow(i + 1);
                         for (int j = 0; j < dtSource.Columns.Count; j++)
                         {
-                            headerRow.CreateCell(j).SetCellValue(dtSource.Rows[i][j].ToString());
+                            dataRow.CreateCell(j).SetCellValue(dtSource.Rows[i][j].ToString());
                         }
                     }
 
@@ -628,10 +628,10 @@ namespace NorraTia.Services
                     // only set when a new workbook is made.
                     for (int i = 0; i < dtSource.Rows.Count; i++)
                     {
-                        IRow headerRow = sheet.CreateRow(i + lastRow + 1);
+                        IRow dataRow = sheet.CreateRow(i + lastRow + 1);
                         for (int j = 0; j < dtSource.Columns.Count; j++)
                         {
-                            headerRow.CreateCell(j).SetCellValue(dtSource.Rows[i][j].ToString());
+                            dataRow.CreateCell(j).SetCellValue(dtSource.Rows[i][j].ToString());
                         }
                     }
                 }
