@@ -206,9 +206,8 @@ namespace NorraTia.Services
             {
 
 
-                // The list is comma-joined into one ';' field, e.g. rfid "R", list a and b,
-                // fictitiousRFID "F" send "6Ra,b;F" without the missing ';'. Correctly it sends
-                // "6R;a,b;F", and an empty list leaves that field empty.
+                // The list is comma-joined into one ';' field, e.g. rfid "R", list a and b and
+                // fictitiousRFID "F" send "6R;a,b;F", and an empty list leaves that field empty.
                 byte[] buffer = Encoding.Default.GetBytes(string.Format("6{0};{1};{2}", rfid, string.Join(",", list), fictitiousRFID));
 
                 socket.Send(buffer);
