@@ -6,7 +6,7 @@ namespace NorraTia.Entity
         /// These static fields are shared across the process, so each upload's values overwrite the
         /// previous ones.
         /// </summary>
-        public static class UploaData
+        public static class UploadData
         {
             public static string Date = "";
             public static string Time = "";
