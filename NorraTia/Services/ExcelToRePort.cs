@@ -288,131 +288,131 @@ namespace NorraTia.Services
                 IRow dataRow = hidsheet.GetRow(r);//从第二行为数据
                 if(dataRow != null)
                 {
-                    ICell nullcell = dataRow.GetCell(0);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    ICell cell = dataRow.GetCell(0);
+                    if (cell == null || cell.ToString() == "")
                     {
                         channel.Add(string.Empty);
                     }
                     else
                     {
-                        channel.Add(nullcell.ToString());
+                        channel.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(1);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(1);
+                    if (cell == null || cell.ToString() == "")
                     {
                         port.Add(string.Empty);
                     }
                     else
                     {
-                        port.Add(nullcell.ToString());
+                        port.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(2);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(2);
+                    if (cell == null || cell.ToString() == "")
                     {
                         component.Add(string.Empty);
                     }
                     else
                     {
-                        component.Add(nullcell.ToString());
+                        component.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(3);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(3);
+                    if (cell == null || cell.ToString() == "")
                     {
                         loss.Add(string.Empty);
                     }
                     else
                     {
-                        loss.Add(nullcell.ToString());
+                        loss.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(4);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(4);
+                    if (cell == null || cell.ToString() == "")
                     {
                         length.Add(string.Empty);
                     }
                     else
                     {
-                        length.Add(nullcell.ToString());
+                        length.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(5);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(5);
+                    if (cell == null || cell.ToString() == "")
                     {
                         ratio.Add(string.Empty);
                     }
                     else
                     {
-                        ratio.Add(nullcell.ToString());
+                        ratio.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(6);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(6);
+                    if (cell == null || cell.ToString() == "")
                     {
                         device.Add(string.Empty);
                     }
                     else
                     {
-                        device.Add(nullcell.ToString());
+                        device.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(7);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(7);
+                    if (cell == null || cell.ToString() == "")
                     {
                         eventp.Add(string.Empty);
                     }
                     else
                     {
-                        eventp.Add(nullcell.ToString());
+                        eventp.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(8);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(8);
+                    if (cell == null || cell.ToString() == "")
                     {
                         testFiberLen.Add(string.Empty);
                     }
                     else
                     {
-                        testFiberLen.Add(nullcell.ToString());
+                        testFiberLen.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(9);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(9);
+                    if (cell == null || cell.ToString() == "")
                     {
                         startPoint.Add(string.Empty);
                     }
                     else
                     {
-                        startPoint.Add(nullcell.ToString());
+                        startPoint.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(10);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(10);
+                    if (cell == null || cell.ToString() == "")
                     {
                         endPoint.Add(string.Empty);
                     }
                     else
                     {
-                        endPoint.Add(nullcell.ToString());
+                        endPoint.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(11);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(11);
+                    if (cell == null || cell.ToString() == "")
                     {
                         useFiberLen.Add(string.Empty);
                     }
                     else
                     {
-                        useFiberLen.Add(nullcell.ToString());
+                        useFiberLen.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(12);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(12);
+                    if (cell == null || cell.ToString() == "")
                     {
                         LeftFiberLen.Add(string.Empty);
                     }
                     else
                     {
-                        LeftFiberLen.Add(nullcell.ToString());
+                        LeftFiberLen.Add(cell.ToString());
                     }
-                    nullcell = dataRow.GetCell(13);
-                    if (nullcell == null || nullcell.ToString() == "")
+                    cell = dataRow.GetCell(13);
+                    if (cell == null || cell.ToString() == "")
                     {
                         FiberLen.Add(string.Empty);
                     }
                     else
                     {
-                        FiberLen.Add(nullcell.ToString());
+                        FiberLen.Add(cell.ToString());
                     }
                 }
                 
@@ -428,14 +428,14 @@ namespace NorraTia.Services
                     IRow cell_row = hidsheet.GetRow(i);
                     if(cell_row != null)
                     {
-                        ICell nullcell = cell_row.GetCell(15);
-                        if (nullcell == null || nullcell.ToString() == "")
+                        ICell cell = cell_row.GetCell(15);
+                        if (cell == null || cell.ToString() == "")
                         {
                             reportinfo.Add(string.Empty);
                         }
                         else
                         {
-                            reportinfo.Add(nullcell.ToString());
+                            reportinfo.Add(cell.ToString());
                         }
                     }
                    
